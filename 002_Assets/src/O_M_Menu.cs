@@ -68,7 +68,7 @@ public class O_M_Menu : MonoBehaviour
 		if (O_Menu.cheats) O_Cheats();
 
 		UMenu.ButtonLight(this.bAdventure, 1);
-		UMenu.ButtonLight(this.bTrophyWay, 1);
+		UMenu.ButtonLight(bTrophyWay, 1);
 		UMenu.ButtonLight(this.bOptions, 1);
 		UMenu.ButtonLight(this.bHelp, 1);
 		

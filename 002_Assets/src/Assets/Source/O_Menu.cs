@@ -528,6 +528,7 @@ public class O_Menu : MonoBehaviour {
 	public static float soundVolume = 0.75f;
 	public static float musicVolume = 0.75f;
 
+	public class PLATFORM { public const int Win = 1; public const int WebPlayer = 2; public const int MacAppStore = 5; public const int FBIOS = 6; }
 	public static void SetPlatform(){ourPlatform = 5;cheats = false;}
 	
 	public static string monoKok;

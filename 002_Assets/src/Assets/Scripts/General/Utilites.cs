@@ -390,7 +390,7 @@ public class Utilites : MonoBehaviour
         }
     }
 
-    public static void SetText(string goName, GameObject parent, string textName, Material mat)
+    public static void SetText(string goName, GameObject parent, string textName, Material mat = null)
     {
         GameObject textMesh = parent.transform.Find(goName).gameObject;
         U_Text(textMesh, (string)text.tips[textName]);
