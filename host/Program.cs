@@ -113,7 +113,7 @@ public static class Host
 		switch (w[0])
 		{
 			case "wait": Engine.Run(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)); break;
-			case "point": Point(w); Engine.Frame(); break;
+			case "point": Point(w); Engine.Frame(); break; // without a name: at nothing
 			case "click":
 				if (!Point(w)) break;
 				Engine.Button(true); Engine.Frame();
@@ -139,9 +139,11 @@ public static class Host
 		}
 	}
 
-	// Points at the N-th active collider whose path ends with NAME.
+	// Points at the N-th collider within reach whose path ends with NAME.
 	static bool Point(string[] w)
 	{
+		Engine.pointed = null;
+		if (w.Length < 2) return false;
 		int n = w.Length > 2 ? int.Parse(w[2]) : 1;
 		Engine.pointed = Colliders(w[1]).Skip(n - 1).FirstOrDefault();
 		if (Engine.pointed == null) Console.WriteLine("nothing named " + w[1] + " to point at");
@@ -152,7 +154,7 @@ public static class Host
 	{
 		foreach (GameObject g in Engine.SceneObjects)
 		{
-			Collider c = g.active && (g.name == name || Engine.PathOf(g).EndsWith("/" + name)) ? Engine.Existing<Collider>(g) : null;
+			Collider c = Engine.Reachable(g) && (g.name == name || Engine.PathOf(g).EndsWith("/" + name)) ? Engine.Existing<Collider>(g) : null;
 			if (c != null && c.enabled) yield return c;
 		}
 	}
@@ -190,7 +192,7 @@ public static class Host
 			{
 				int plane = O_Level.fieldDim[ix, iy], piece = O_Level.fieldDim2[ix, iy];
 				if (plane == 0 && piece == 0) continue;
-				string mark = piece > 700 ? "A" : piece > 100 ? "B" : piece > 0 ? piece.ToString() : plane > 100 && (plane < 500 || plane > 599) ? "#" : ".";
+				string mark = piece >= 700 ? "A" : piece > 100 ? "B" : piece > 0 ? piece.ToString() : plane > 100 && (plane < 500 || plane > 599) ? "#" : ".";
 				if (O_Level.fieldDim3[ix, iy] != 0) mark += "*";
 				int k;
 				row.Add((number.TryGetValue(ix * 100 + iy, out k) ? k + "=" : "") + mark);
