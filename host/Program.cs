@@ -85,7 +85,9 @@ public static class Host
 	static void TestFont()
 	{
 		GameObject text = Engine.SceneObject("/Test_Font");
-		text.AddComponent<SpriteTextMesh>();
+		SpriteTextMesh mesh = text.AddComponent<SpriteTextMesh>();
+		mesh.spriteFont = new Font();
+		mesh.spriteFont.material = new Material();
 		text.AddComponent<ConfigFont>();
 	}
 
@@ -173,7 +175,7 @@ public static class Host
 	}
 
 	// One row per board line: "N=x" for the N-th clickable cell, x its content
-	// (a piece's tip, B bonus, A artifact, # block, * ice, . nothing).
+	// (a piece's tip, B bonus, A artifact, # block, * ice, . nothing), then what lies over the board.
 	static void Board()
 	{
 		Dictionary<int, int> number = new Dictionary<int, int>();
@@ -199,5 +201,8 @@ public static class Host
 			}
 			if (row.Count > 0) Console.WriteLine(string.Join(" ", row));
 		}
+		// The game names what it lays over the board with a leading "_" (tips, trophies, no moves, ...).
+		foreach (Transform t in O_Level.levelTransform)
+			if (t.gameObject.active && t.name.StartsWith("_")) Console.WriteLine("over the board: " + t.name);
 	}
 }
