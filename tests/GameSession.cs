@@ -1,7 +1,10 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
@@ -26,26 +29,29 @@ public sealed class GameSession : IDisposable
 	{
 		if (v is Array) return ((Array)v).Clone();
 		if (v is ICloneable && !(v is string)) return ((ICloneable)v).Clone();
-		if (v is System.Collections.IEnumerable && v.GetType().IsGenericType) return Activator.CreateInstance(v.GetType(), v);
+		if (v is IEnumerable && v.GetType().IsGenericType) return Activator.CreateInstance(v.GetType(), v);
 		return v;
 	}
 
-	readonly string root = Path.Combine(Path.GetTempPath(), "season-match-" + Guid.NewGuid().ToString("N"));
+	readonly string root;
+	bool ownsRoot = true;
 	readonly TextWriter console = Console.Out;
 	readonly StringWriter output = new StringWriter();
 
-	public GameSession(string scene = "Loading", Action<string> before = null)
+	// A new machine, or with root the same one started again (the plug-in keeps what it knew).
+	public GameSession(string scene = "Loading", string root = null)
 	{
-		Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", root);
+		this.root = root ?? Path.Combine(Path.GetTempPath(), "season-match-" + Guid.NewGuid().ToString("N"));
+		Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", this.root);
 		Directory.CreateDirectory(Config);
 		foreach (KeyValuePair<FieldInfo, object> f in firstValues) f.Key.SetValue(null, Fresh(f.Value));
-		Native.Plugin.Reset();
-		if (before != null) before(Config);
+		if (root == null) Native.Plugin.Reset();
 		Console.SetOut(output);
 		Host.Start(scene);
 	}
 
 	public string Config { get { return Path.Combine(root, "GalbeTo", "Season Match"); } }
+	public string PlayerFile { get { return Path.Combine(Config, "Player_1_Player", "Player.plist"); } }
 
 	// Everything printed so far.
 	public string Output { get { return output.ToString(); } }
@@ -60,19 +66,74 @@ public sealed class GameSession : IDisposable
 
 	public string Screen() { return Run("show"); }
 
-	// Starts the game and waits until the main menu is up.
-	public static GameSession AtMenu(Action<string> before = null)
+	// Runs frames until the condition holds (at most the given game time).
+	public void Until(Func<bool> condition, float seconds)
 	{
-		GameSession s = new GameSession("Loading", before);
+		for (float t = 0f; !condition() && t < seconds; t += Engine.frameTime) Engine.Frame();
+		Assert.True(condition(), "still waiting after " + seconds + " s:\n" + Output);
+	}
+
+	// The click on the board cell (ix, iy), as "click fieldPlane N".
+	public string Click(int ix, int iy)
+	{
+		int n = 0;
+		foreach (Collider c in Host.Colliders("fieldPlane"))
+		{
+			n++;
+			O_FieldPlane p = Engine.Existing<O_FieldPlane>(c.gameObject);
+			if (p.ix == ix && p.iy == iy) return "click fieldPlane " + n;
+		}
+		throw new InvalidOperationException("no cell " + ix + "," + iy);
+	}
+
+	// Drags from a button onto a board cell or another button.
+	public void Drag(string from, string to)
+	{
+		Run("point " + from, "down", to.StartsWith("click ") ? "point " + to.Substring(6) : "point " + to, "up");
+	}
+
+	public bool Reachable(string name) { return Host.Colliders(name).Any(); }
+
+	public GameSession Restart()
+	{
+		Console.SetOut(console);
+		Assert.True(Engine.exceptions == 0, "exceptions were printed:\n" + Output);
+		ownsRoot = false;
+		return new GameSession("Loading", root);
+	}
+
+	// Starts the game and waits for the main menu; "key=value" pairs make the player file by hand first.
+	public static GameSession AtMenu(params string[] player)
+	{
+		GameSession s = new GameSession();
 		s.Run("wait 20");
+		if (player.Length > 0)
+		{
+			s.Run("quit");
+			Hashtable h = new Hashtable();
+			PListSerializer.LoadPlistFromFile(s.PlayerFile, h);
+			foreach (string kv in player) h[kv.Split('=')[0]] = int.Parse(kv.Split('=')[1]);
+			PListSerializer.SavePlistToFile(s.PlayerFile, h);
+			s = s.Restart();
+			s.Run("wait 20");
+		}
 		Assert.True(O_Menu.menuLevel == 1, "no main menu:\n" + s.Output);
 		return s;
+	}
+
+	// From the main menu through the Adventure screens into the player's current level.
+	public void PlayAdventure()
+	{
+		Run("click bAdventure", "wait 2");
+		if (O_Menu.menuLevel == 9) Run("click bClose", "wait 2");
+		if (Reachable("bNext")) Run("click bNext", "wait 1");
+		Run("click bPlay", "wait 3");
 	}
 
 	public void Dispose()
 	{
 		Console.SetOut(console);
+		if (ownsRoot && Directory.Exists(root)) Directory.Delete(root, true);
 		Assert.True(Engine.exceptions == 0, "exceptions were printed:\n" + Output);
-		Directory.Delete(root, true);
 	}
 }
