@@ -82,12 +82,15 @@ public static class Host
 		menu.AddComponent<O_Menu>();
 	}
 
+	// The font test scene: a text object with its font (blank art) and the bounds ConfigFont fits it to.
 	static void TestFont()
 	{
 		GameObject text = Engine.SceneObject("/Test_Font");
 		SpriteTextMesh mesh = text.AddComponent<SpriteTextMesh>();
 		mesh.spriteFont = new Font();
 		mesh.spriteFont.material = new Material();
+		mesh.textBoundsWidth = 14f;
+		mesh.textBoundsHeight = 10.5f;
 		text.AddComponent<ConfigFont>();
 	}
 
