@@ -92,6 +92,14 @@ public sealed class GameSession : IDisposable
 		Run("point " + from, "down", to.StartsWith("click ") ? "point " + to.Substring(6) : "point " + to, "up");
 	}
 
+	// A value of the player file as it is on disk.
+	public object Saved(string key)
+	{
+		Hashtable file = new Hashtable();
+		PListSerializer.LoadPlistFromFile(PlayerFile, file);
+		return file[key];
+	}
+
 	public bool Reachable(string name) { return Host.Colliders(name).Any(); }
 
 	public GameSession Restart()

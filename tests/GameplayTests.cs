@@ -111,9 +111,7 @@ public class GameplayTests
 			Assert.Equal(1f, O_M_LevelResult.blocksDestroyed);
 			s.Run("click bClose", "wait 2");
 			Assert.Equal(12, O_Menu.menuLevel);
-			Hashtable file = new Hashtable();
-			PListSerializer.LoadPlistFromFile(s.PlayerFile, file);
-			Assert.Equal(2, file["adventureCurrentLevel"]);
+			Assert.Equal(2, s.Saved("adventureCurrentLevel"));
 		}
 	}
 
@@ -200,9 +198,7 @@ public class GameplayTests
 			Assert.Equal(100, O_Menu.menuLevel);
 			s.Run("click btn_Menu", "wait 2", "click bMainMenu", "wait 3");
 			Assert.Equal(1, O_Menu.menuLevel);
-			Hashtable file = new Hashtable();
-			PListSerializer.LoadPlistFromFile(s.PlayerFile, file);
-			Assert.Equal(130, file["adventureScore"]);
+			Assert.Equal(130, s.Saved("adventureScore"));
 		}
 	}
 
@@ -250,10 +246,8 @@ public class GameplayTests
 			Assert.Contains("M_CongratulationsTable/text", s.Run("wait 1", "show"));
 			s.Run("click bClose", "wait 3");
 			Assert.Equal(1, O_Menu.menuLevel);
-			Hashtable file = new Hashtable();
-			PListSerializer.LoadPlistFromFile(s.PlayerFile, file);
-			Assert.Equal(1, file["adventureCurrentLevel"]);
-			Assert.Equal(1, file["trophyFounded_1"]);
+			Assert.Equal(1, s.Saved("adventureCurrentLevel"));
+			Assert.Equal(1, s.Saved("trophyFounded_1"));
 		}
 	}
 

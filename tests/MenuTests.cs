@@ -34,10 +34,8 @@ public class MenuTests
 			Assert.Contains("M_Credits/textCopyright", s.Run("click bCredits", "wait 2", "show"));
 			s.Run("click bClose", "wait 2", "click bReset", "wait 2", "click bOk", "wait 2");
 			Assert.Equal(1, O_Menu.menuLevel);
-			Hashtable file = new Hashtable();
-			PListSerializer.LoadPlistFromFile(s.PlayerFile, file);
-			Assert.Equal(1, file["adventureCurrentLevel"]);
-			Assert.Equal(0, file["adventureScore"]);
+			Assert.Equal(1, s.Saved("adventureCurrentLevel"));
+			Assert.Equal(0, s.Saved("adventureScore"));
 		}
 	}
 
