@@ -126,6 +126,17 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void A_trophy_way_hint_goes_away_and_lets_the_next_one_come()
+	{
+		using (GameSession s = GameSession.AtMenu("trophyFounded_8=1"))
+		{
+			s.Run("click bTrophyWay", "wait 2", "click Help01", "wait 1");
+			Assert.DoesNotContain(Engine.SceneObjects, g => g.name == "_Tips");
+			Assert.False(O_M_TrophyWay.tipsHave);
+		}
+	}
+
+	[Fact]
 	public void Adventure_starts_with_the_difficulty_then_the_season_and_its_map()
 	{
 		using (GameSession s = GameSession.AtMenu())

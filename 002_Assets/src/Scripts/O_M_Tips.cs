@@ -21,7 +21,7 @@ public class O_M_Tips : MonoBehaviour {
 	
 	
 	void Update () {
-		if ( O_Menu.menuLevel != 100 ) levelBeh = 99;
+		if ( O_Menu.menuLevel != 100 && levelBeh < 99 ) levelBeh = 99;
 
 		FX();
 		
