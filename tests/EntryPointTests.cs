@@ -63,7 +63,9 @@ public class EntryPointTests
 			s.PlayAdventure();
 			DetectLeaks leaks = Engine.Existing<DetectLeaks>(GameObject.Find("/_Menu"));
 			int counted = (int)typeof(DetectLeaks).GetField("levelAmount", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(leaks);
-			Assert.Equal(O_Level.levelTransform.childCount, counted);
+			int children = 0;
+			foreach (Transform t in O_Level.levelTransform) children++;
+			Assert.Equal(children, counted);
 		}
 	}
 }

@@ -49,7 +49,7 @@ namespace UnityEngine
 	{
 		byte[] image;
 
-		public Texture2D(int width, int height) { w = width; h = height; }
+		internal Texture2D(int width, int height) { w = width; h = height; }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 
 		public void Apply() { }
@@ -107,7 +107,7 @@ namespace UnityEngine
 
 	public class AudioClip : Object
 	{
-		public float length = Engine.clipLength;
+		internal float length = Engine.clipLength;
 	}
 
 	public class AnimationClip : Object { }
@@ -148,8 +148,6 @@ namespace UnityEngine
 				if (File.Exists(path)) bytes = File.ReadAllBytes(path);
 			}
 		}
-
-		public bool isDone { get { return true; } }
 
 		public Texture2D texture
 		{

@@ -182,16 +182,13 @@ namespace UnityEngine
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public Renderer renderer { get { return go.renderer; } }
-		public Animation animation { get { return go.animation; } }
 		public Camera camera { get { return go.camera; } }
 		public ParticleEmitter particleEmitter { get { return go.particleEmitter; } }
 
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public Component GetComponent(string type) { return go.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 
 		// Copies what a clone of this component keeps (engine components; scripts copy their public fields).
 		internal virtual void CopyTo(Component clone) { }
@@ -265,13 +262,13 @@ namespace UnityEngine
 			get { return parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl); }
 		}
 
-		public Vector3 TransformPoint(Vector3 p)
+		internal Vector3 TransformPoint(Vector3 p)
 		{
 			Vector3 w = localPos + localRot * Vector3.Scale(localScl, p);
 			return parentTransform == null ? w : parentTransform.TransformPoint(w);
 		}
 
-		public Vector3 InverseTransformPoint(Vector3 p)
+		internal Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 q = parentTransform == null ? p : parentTransform.InverseTransformPoint(p);
 			q = Quaternion.Inverse(localRot) * (q - localPos);
@@ -300,10 +297,9 @@ namespace UnityEngine
 			localScl = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
 		}
 
-		public int childCount { get { return children.Count; } }
+		internal int childCount { get { return children.Count; } }
 
 		public void Translate(float x, float y, float z) { position = position + rotation * new Vector3(x, y, z); }
-		public void Translate(Vector3 v) { Translate(v.x, v.y, v.z); }
 		public void Rotate(float x, float y, float z) { localRot = localRot * Quaternion.Euler(x, y, z); }
 		public void LookAt(Transform target) { rotation = Quaternion.LookRotation(target.position - position, Vector3.up); }
 
