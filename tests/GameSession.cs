@@ -89,7 +89,7 @@ public sealed class GameSession : IDisposable
 	// Drags from a button onto a board cell or another button.
 	public void Drag(string from, string to)
 	{
-		Run("point " + from, "down", to.StartsWith("click ") ? "point " + to.Substring(6) : "point " + to, "up");
+		Run("point " + from, "down", "point " + to, "up");
 	}
 
 	// A value of the player file as it is on disk.

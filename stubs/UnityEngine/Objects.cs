@@ -112,13 +112,16 @@ namespace UnityEngine
 			return c;
 		}
 
+		// The component of that type the object holds, if any.
+		internal Component Held(Type type)
+		{
+			return components.Find(c => !c.destroyed && type.IsInstanceOfType(c));
+		}
+
 		public Component GetComponent(Type type)
 		{
-			for (int i = 0; i < components.Count; i++)
-			{
-				Component c = components[i];
-				if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-			}
+			Component held = Held(type);
+			if (held != null) return held;
 			// A placeholder stands for scene content that is not written: it has whatever is asked of it.
 			if (placeholder && !type.IsAbstract && typeof(Component).IsAssignableFrom(type) && type != typeof(Transform))
 				return AddComponent(type);
