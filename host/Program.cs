@@ -72,10 +72,12 @@ public static class Host
 		Engine.SceneObject("/_Menu/Cursor").AddComponent<O_Cursor>();
 		foreach (string back in new[] { "M_NewPlayer", "M_Profiles", "M_Options" })
 			Engine.SceneObject("/_Menu/" + back + "/" + back + "/Back");
-		foreach (string table in tables) Engine.SceneObject("/_Menu/" + table).AddComponent("O_" + table);
+		// O_Gameplay updates before the tables: a result table's menu level 100 reaches O_Menu, which
+		// creates the next level, before O_Gameplay reads it.
 		Engine.SceneObject("/_Gameplay/Temporary");
 		Engine.SceneObject("/_Gameplay").AddComponent<O_Gameplay>();
 		Engine.SceneObject("/_Gameplay/Editor").AddComponent<O_Editor>();
+		foreach (string table in tables) Engine.SceneObject("/_Menu/" + table).AddComponent("O_" + table);
 		Engine.SceneObject("/_Menu/Camera2d").AddComponent<TapControl>();
 		menu.AddComponent<DetectLeaks>();
 		menu.AddComponent<LoadIcon>();

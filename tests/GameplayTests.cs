@@ -269,7 +269,22 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void The_trophy_way_opens_with_all_trophies_and_a_board_without_moves_shows_no_moved()
+	public void A_finished_arcade_level_goes_on_to_the_next_level_from_its_file()
+	{
+		using (GameSession s = GameSession.AtMenu("trophyFounded_0=1"))
+		{
+			s.Run("click bArcade", "wait 2", "click bLevel1", "wait 3");
+			s.Run(s.Click(1, 3), "wait 10", "click bClose", "wait 6");
+			Assert.Equal("Arcade 2", O_Level.levelName);
+			Assert.Contains("M_Console/textLevelNumber: 2", s.Screen());
+			float score = O_Gameplay.playerScoreTemp;
+			s.Run(s.Click(1, 3), "wait 1");
+			Assert.True(O_Gameplay.playerScoreTemp > score);
+		}
+	}
+
+	[Fact]
+	public void The_trophy_way_opens_with_all_trophies_plays_its_first_level_and_a_board_without_moves_shows_no_moved()
 	{
 		using (GameSession s = GameSession.AtMenu("trophyFounded_0=1", "trophyFounded_1=1", "trophyFounded_2=1", "trophyFounded_3=1",
 			"trophyFounded_4=1", "trophyFounded_5=1", "trophyFounded_6=1", "trophyFounded_7=1", "trophyFounded_8=1"))
@@ -277,8 +292,12 @@ public class GameplayTests
 			s.Run("click bTrophyWay", "wait 2", "click bPlay", "wait 2");
 			Assert.Equal(11, O_Menu.menuLevel);
 			s.Run("click bLevel1", "wait 3");
+			s.Run(s.Click(1, 1), "wait 1");
 			Assert.Equal("TrophyWay", O_Gameplay.gameMode);
-			Assert.Contains("over the board: _NoMoved", s.Run("wait 8", "show"));
+			Assert.Equal(20f, O_Gameplay.playerScoreTemp);
+			s.Run("wait 9", "click bClose");
+			Assert.Equal("Trophy Way 2", O_Level.levelName);
+			Assert.Contains("over the board: _NoMoved", s.Run("wait 11", "show"));
 			Assert.DoesNotContain("_NoMoved", s.Run("wait 4", "show"));
 		}
 	}
