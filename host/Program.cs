@@ -100,10 +100,12 @@ public static class Host
 	{
 		Engine.Prefab("Prefabs/Level", typeof(O_Level));
 		Engine.Prefab("Prefabs/M_Tips", typeof(O_M_Tips));
-		foreach (int n in new[] { 1, 3, 4, 5, 6, 7, 8, 9 }) Engine.Prefab("Prefabs/M_Trophy0" + n, typeof(O_M_Trophy01));
+		// The clips are art that is not here: the parts they move stand where the clips take them.
+		foreach (int n in new[] { 1, 3, 4, 5, 6, 7, 8, 9 })
+			Engine.Prefab("Prefabs/M_Trophy0" + n, typeof(O_M_Trophy01)).transform.Find("M_Trophy0" + n + "/plane").localPosition = new Vector3(0f, -4f, 0f);
 		Engine.Prefab("Bonuses/Prefabs/Bonus200", typeof(O_Bonus1000));
 		Engine.Prefab("Bonuses/Prefabs/Bonus1000", typeof(O_Bonus1000));
-		Engine.Prefab("Prefabs/M_NoMoved", typeof(O_M_NoMoved));
+		Engine.Prefab("Prefabs/M_NoMoved", typeof(O_M_NoMoved)).transform.Find("M_NoMoved").localPosition = new Vector3(0f, -1f, 0f);
 		Engine.Prefab("Prefabs/Butterfly_Hint", typeof(O_Butterfly_Hint));
 		Engine.Prefab("Prefabs/Butterfly_Artifact", typeof(O_Butterfly_Artifact));
 		Engine.Prefab("Prefabs/M_Page", typeof(O_M_Page));

@@ -153,7 +153,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void A_found_trophy_goes_to_game_center_before_the_result()
+	public void A_found_trophy_goes_to_game_center_and_adds_5000_before_the_result()
 	{
 		using (GameSession s = GameSession.AtMenu("trophyFounded_8=1"))
 		{
@@ -162,6 +162,7 @@ public class GameplayTests
 			s.Until(() => O_Menu.menuLevel == 92, 15);
 			Assert.Contains("GC_SendAchievements sharpshooter_HD 100", s.Output);
 			Assert.Equal(1, Player.trophyFounded[6]);
+			Assert.Contains("textLevelScore2: 5920", s.Run("wait 5", "show"));
 		}
 	}
 
@@ -297,8 +298,12 @@ public class GameplayTests
 			Assert.Equal(20f, O_Gameplay.playerScoreTemp);
 			s.Run("wait 9", "click bClose");
 			Assert.Equal("Trophy Way 2", O_Level.levelName);
-			Assert.Contains("over the board: _NoMoved", s.Run("wait 11", "show"));
-			Assert.DoesNotContain("_NoMoved", s.Run("wait 4", "show"));
+			string board = s.Run("wait 1", "show").Split("--- board ---")[1];
+			Assert.Contains("over the board: _NoMoved", s.Run("wait 2", "show"));
+			string reshuffled = s.Run("wait 8", "show").Split("--- board ---")[1];
+			Assert.DoesNotContain("_NoMoved", reshuffled);
+			Assert.NotEqual(board, reshuffled);
+			Assert.DoesNotContain("=.", reshuffled.Substring(reshuffled.IndexOf('\n', 1)));
 		}
 	}
 }
