@@ -128,7 +128,7 @@ public static class Host
 				Engine.Button(true); Engine.Frame();
 				Engine.Button(false); Engine.Frame();
 				break;
-			case "mouse": Engine.Mouse(float.Parse(w[1]), float.Parse(w[2])); Engine.Frame(); break;
+			case "mouse": Engine.Mouse(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture)); Engine.Frame(); break;
 			case "down": Engine.Button(true); Engine.Frame(); break;
 			case "up": Engine.Button(false); Engine.Frame(); break;
 			case "key":

@@ -40,6 +40,10 @@ public class GameplayTests
 			Assert.Contains("M_Console/text_TL3_1: 3", screen);
 			Assert.Contains("_Tips/textOb: Click three", screen);
 			Assert.DoesNotContain("_Tips", s.Run("point", "down", "up", "wait 2", "show"));
+			// the level clock keeps real time
+			float time = O_M_Console.timeGameplay;
+			s.Run("wait 10");
+			Assert.InRange(O_M_Console.timeGameplay - time, 9.9f, 10.1f);
 		}
 	}
 
@@ -145,7 +149,7 @@ public class GameplayTests
 
 			float time = O_M_Console.timeGameplay;
 			s.Drag("bCoin", "bCoinTime");
-			Assert.InRange(O_M_Console.timeGameplay, time - 10.1f, time - 9.9f);
+			Assert.InRange(O_M_Console.timeGameplay, time - 9.9f, time - 9.8f);
 			s.Drag("bCoin", "bMagic1");
 			Assert.Equal(2, O_Gameplay.amountClover);
 			Assert.Equal(0, O_Gameplay.amountCouns);
@@ -162,7 +166,7 @@ public class GameplayTests
 			s.Until(() => O_Menu.menuLevel == 92, 15);
 			Assert.Contains("GC_SendAchievements sharpshooter_HD 100", s.Output);
 			Assert.Equal(1, Player.trophyFounded[6]);
-			Assert.Contains("textLevelScore2: 5920", s.Run("wait 5", "show"));
+			Assert.Contains("textLevelScore2: 5820", s.Run("wait 5", "show"));
 		}
 	}
 

@@ -239,6 +239,7 @@ namespace UnityEngine
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 		public static float Floor(float f) { return (float)Math.Floor(f); }
+		public static float Min(float a, float b) { return Math.Min(a, b); }
 		// Unity's Sign gives 1 for zero.
 		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 		internal static float Clamp01(float f) { return f < 0f ? 0f : f > 1f ? 1f : f; }

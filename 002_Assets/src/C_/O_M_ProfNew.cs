@@ -40,13 +40,6 @@ public class O_M_ProfNew : MonoBehaviour
             else { textCursor = " "; }
         }
 
-        if (Input.GetKeyDown(KeyCode.KeypadEnter) ||
-            Input.GetKeyDown(KeyCode.Return))
-        {
-            clickedName = bOkName;
-            O_Clicked(clickedName);
-        }
-
         UMenu.ButtonLight(bClose, 1);
 
         if(Input.GetKeyDown(KeyCode.Escape))
@@ -80,6 +73,13 @@ public class O_M_ProfNew : MonoBehaviour
             else {
                 textAlreadyExist.transform.localScale = new Vector3(0.6f, 1.0f, 1.0f);
             }
+        }
+
+        if (Input.GetKeyDown(KeyCode.KeypadEnter) ||
+            Input.GetKeyDown(KeyCode.Return))
+        {
+            clickedName = bOkName;
+            O_Clicked(clickedName);
         }
 
         if (namePermit == boo) { UMenu.ButtonLight(bOk, 1); }

@@ -53,6 +53,7 @@ public class O_M_Profiles : MonoBehaviour
                     O_M_ProfNew.U_M_ProfNew();
                     UMenu.MenuOb(O_Menu.M_Profiles, O_Menu.M_ProfNew, "Left", 4);
                 }
+                O_Cursor.globalClickedObject = null;
             }
         }
 

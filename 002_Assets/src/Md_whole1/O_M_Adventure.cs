@@ -374,6 +374,7 @@ public class O_M_Adventure : MonoBehaviour
 				StartGameplay();
 				break;
 			}
+			O_Cursor.globalClickedObject = null;
 			break;
 		case bNextName: nextButton = true;  O_Cursor.globalClickedObject = null; break;
 		}

@@ -188,7 +188,7 @@ public class O_Bonus : MonoBehaviour {
      visota= iy; yD = -(iy-1); y = Utilites.CurveValue3(y, yD, visota/2+4f); z = goTransform.localPosition.z;
 
      xSin = Mathf.Cos(Time.time * xSinS + xSinFaza);
-     ySin = Mathf.Sin(Time.time * xSinS + ySinFaza);
+     ySin = Mathf.Sin(Time.time * ySinS + ySinFaza);
 
      yDown = Utilites.CurveValue3(yDown, 0, 4);
 
@@ -238,7 +238,7 @@ public class O_Bonus : MonoBehaviour {
     }
 
     private void AnimPetard() {switch(tip) {
-     case 104: case 105:
+     case 103: case 104:
       if(Time.time - cadrTime > 0.04f) {
        cadrTime = Time.time;
        cadr++;

@@ -18,7 +18,7 @@ public class O_BurningingPiece : MonoBehaviour {
      switch(levelBehaviour) {
       case 0: //inc scale
        scale = Utilites.CurveValue3(scale, 1.5f, 1);
-       if(scale == 1.4f) {levelBehaviour = 1;}
+       if(scale >= 1.4f) {levelBehaviour = 1;}
       break;
       case 1:
        scale = Utilites.CurveValue3(scale, 0.4f, 1);

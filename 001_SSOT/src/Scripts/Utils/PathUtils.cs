@@ -106,6 +106,7 @@ public class PathUtils
                 path_dir = path_dir.Substring(0, path_dir.LastIndexOf('/')) + "/Documents/";
                 break;
 
+			case RuntimePlatform.WindowsPlayer:
 			case RuntimePlatform.WindowsEditor:
                 path_dir = Application.dataPath;
 				path_dir = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + GetNameCompanyGame();

@@ -312,10 +312,10 @@ public class O_M_Console : MonoBehaviour {
 			timeBarDiamCadr++;
 			if (timeBarDiamCadr > 32) timeBarDiamCadr = 1;
 			Utilites.SetTextureCadr(timeBarDiam, timeBarDiamCadr);
-			if (O_Gameplay.gameplayIsActive == true & O_Gameplay.timeFreeze == false & O_Level.tipsHave==false) {
-				timeGameplay += 0.04f;
-				O_M_LevelResult.timeSpent += 0.04f;
-			}
+		}
+		if (O_Gameplay.gameplayIsActive == true & O_Gameplay.timeFreeze == false & O_Level.tipsHave==false) {
+			timeGameplay += Time.deltaTime;
+			O_M_LevelResult.timeSpent += Time.deltaTime;
 		}
 		
 		timeBarDiam.transform.Rotate(0, 0, 20 * Time.deltaTime);

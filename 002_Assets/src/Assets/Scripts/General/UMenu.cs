@@ -54,19 +54,19 @@ public class UMenu : MonoBehaviour {
     public static void HideUnactiveChildren(GameObject obj, GameObject newObj)
     {
         GameObject child;
-        string hiddenName = string.Empty;
+        List<string> hiddenNames = new List<string>();
         foreach (Transform transform in obj.transform)
         {
             child = transform.gameObject;
             if (!child.active)
             {
-                hiddenName = child.name;
+                hiddenNames.Add(child.name);
             }
         }
         foreach (Transform transform2 in newObj.transform)
         {
             child = transform2.gameObject;
-            if (child.name == hiddenName)
+            if (hiddenNames.Contains(child.name))
             {
                 UnityEngine.Object.Destroy(child);
             }

@@ -127,9 +127,9 @@ public class Utilites : MonoBehaviour
             float distance = Distance(wayPoint, player);
             if (distance < minDistance)
             {
-                minDistance = distance;
                 if (EntityVisible(gameObject, wayPoint))
                 {
+                    minDistance = distance;
                     nearest = wayPoint;
                 }
             }
@@ -489,6 +489,7 @@ public class Utilites : MonoBehaviour
         Quaternion to = Quaternion.Euler(0f, y, 0f);
         obj1.transform.rotation = Quaternion.Lerp(obj1.transform.rotation, to, deltaTime * smooth);
         angle = Mathf.Abs(obj1.transform.eulerAngles.y - obj2.transform.eulerAngles.y);
+        if (angle > 180f) angle = 360f - angle;
         if (angle < 20f)
         {
             result = true;
@@ -504,7 +505,8 @@ public class Utilites : MonoBehaviour
         Quaternion to = Quaternion.Euler(0f, y, 0f);
         obj1.transform.rotation = Quaternion.Lerp(obj1.transform.rotation, to, Time.deltaTime * smooth);
         float current = obj1.transform.localEulerAngles.y;
-        angle = Mathf.Abs(y) - Mathf.Abs(current);
+        angle = Mathf.Abs(y - current);
+        if (angle > 180f) angle = 360f - angle;
         if (angle < 10f)
         {
             result = true;
@@ -628,7 +630,7 @@ public class Utilites : MonoBehaviour
         float y = O_Cursor.cursor.transform.localPosition.y;
         using (StreamWriter sw = File.AppendText(path))
         {
-            sw.WriteLine("case :Create.Flash( " + x.ToString() + "f , " + y.ToString() + "f , 1.0f ,  0 , gameObject );break;");
+            sw.WriteLine("case :Create.Flash( " + x.ToString(System.Globalization.CultureInfo.InvariantCulture) + "f , " + y.ToString(System.Globalization.CultureInfo.InvariantCulture) + "f , 1.0f ,  0 , gameObject );break;");
         }
     }
 }

@@ -41,7 +41,7 @@ public class O_M_Page : MonoBehaviour
 		page = transform.Find("M_Page/Page").gameObject;
 
 		yield return new WaitForEndOfFrame();
-		newTex.ReadPixels(rect, 0, 0, false);
+		newTex.ReadPixels(new Rect(0, 0, Mathf.Min(rect.width, newTex.width), Mathf.Min(rect.height, newTex.height)), 0, 0, false);
 
 		newTex.Compress(false);
 		yield return null;

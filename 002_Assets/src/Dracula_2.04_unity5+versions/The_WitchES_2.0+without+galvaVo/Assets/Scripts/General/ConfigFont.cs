@@ -34,7 +34,7 @@ public class ConfigFont : MonoBehaviour {
 		string filePath;
 		MeshRenderer renderer = gameObject.GetComponent<MeshRenderer>();
 		if (renderer != null) {
-			filePath = FileUtils.GetAppPath() + "/Load/Fonts/FontTexture21212.png "; //Файлы шрифтов только из папки: /Load/Fonts/...
+			filePath = FileUtils.GetAppPath() + "/Load/Fonts/FontTexture21212.png"; //Файлы шрифтов только из папки: /Load/Fonts/...
 			TextureLoadParam loadParam = TextureLoadParam.Create(filePath, 1024, 1024);
 			FileUtils.LoadTexture(loadParam);
 			renderer.sharedMaterial.mainTexture = loadParam.tex;

@@ -61,7 +61,7 @@ public class TapControl : MonoBehaviour {
 		}
 
         if (Input.touchCount > 0) {
-			if(touchObjTip == -1) return;
+			if(touchObjTip == -1) { isGetObg = false; return; }
             touch = Input.GetTouch(0);
             state = touch.phase.ToString();
             deltapos = touch.deltaPosition.x.ToString();                    

@@ -263,7 +263,7 @@ public class SpriteTextMesh : MonoBehaviour
     void CreateMesh()
     {
         int i;
-        string ename = XmlConvert.EncodeName("Tx" + text);
+        string ename = XmlConvert.EncodeName("Tx" + text + "_" + characterSize + "_" + letterSpacing + "_" + lineSpacing + "_" + anchor + "_" + alignment);
         if (shmesh)
         {
             if (sharedmeshes.Contains(ename))
@@ -274,6 +274,10 @@ public class SpriteTextMesh : MonoBehaviour
             {
                 me = null;
             }
+        }
+        else if (me != null && sharedmeshes.ContainsValue(me))
+        {
+            me = null;
         }
         else if (me != null)
         {
@@ -320,7 +324,7 @@ public class SpriteTextMesh : MonoBehaviour
             }
 
 
-            text = text.Replace(string.Empty + Convert.ToChar(13), string.Empty);
+            text = (text ?? string.Empty).Replace(string.Empty + Convert.ToChar(13), string.Empty);
             string[] txt_rows = text.Split(Convert.ToChar(10));
             verticalCount = txt_rows.Length;
 
