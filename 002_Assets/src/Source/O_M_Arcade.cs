@@ -229,18 +229,18 @@ public static GameObject bPrev;public static GameObject bNext;	public static Gam
 		}
 		
 		//------------------
-		textLevels = (GameObject)gameObject.transform.Find("textLevels").gameObject;
-		textRelax =(GameObject)gameObject.transform.Find("textRelax").gameObject;
-		textAction = (GameObject)gameObject.transform.Find("textAction").gameObject;
+		textLevels = gameObject.transform.Find("textLevels").gameObject;
+		textRelax = gameObject.transform.Find("textRelax").gameObject;
+		textAction = gameObject.transform.Find("textAction").gameObject;
 		
 		
-		diamRelax = (GameObject)gameObject.transform.Find(menuChildName +"diamL1").gameObject;
-		diamAction = (GameObject)gameObject.transform.Find(menuChildName +"diamL2").gameObject;
+		diamRelax = gameObject.transform.Find(menuChildName +"diamL1").gameObject;
+		diamAction = gameObject.transform.Find(menuChildName +"diamL2").gameObject;
 		
 		//==============
 		for(int i = 0;i<5;i++)
 		{
-			levelsEpisode[i] = (GameObject)gameObject.transform.Find(menuChildName +"levelsEpisode"+(i+1)).gameObject;
+			levelsEpisode[i] = gameObject.transform.Find(menuChildName +"levelsEpisode"+(i+1)).gameObject;
 		}
 	}
 

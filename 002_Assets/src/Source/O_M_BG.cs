@@ -223,7 +223,7 @@ public class O_M_BG:MonoBehaviour{
 		
 		for(int i=1;i<=5;i++)
 		{
-			bg[i]=(GameObject)gameObject.transform.Find(menuChildName +"bg0"+i).gameObject;
+			bg[i]=gameObject.transform.Find(menuChildName +"bg0"+i).gameObject;
 			
 			bgDiffuse[i]     = Resources.Load ("Menu/Texture/_BG/bg0"+i+"_Diffuse"     ,(typeof(Material))) as Material ;
 			bgTransparent[i] = Resources.Load ("Menu/Texture/_BG/bg0"+i+"_Transparent" ,(typeof(Material))) as Material ;

@@ -174,7 +174,7 @@ public class O_Audio : MonoBehaviour {
 	float frameCountTime;
 
 	void FocusFullScreen(){
-		if(O_Menu.fullScreen && O_Menu.ourPlatform!=5){
+		if(O_Menu.fullScreen && O_Menu.ourPlatform!=O_Menu.PLATFORM.MacAppStore){
 			if( Time.time-frameCountTime>1f){
 				focus=false;
 			}else{

@@ -37,7 +37,7 @@ public class O_CursorMagicDevices : MonoBehaviour {
      goTransform.localPosition = new Vector3((cw*2)-sx*2 + ax, (ch*2)-sy*2 + ay, 12);
 
 
-     if(O_Menu.ourPlatform == (int) O_Menu.PLATFORM.FBIOS) { 
+     if(O_Menu.ourPlatform == O_Menu.PLATFORM.FBIOS) { 
       renderer.enabled = true;
      } else {
       renderer.enabled = true; 

@@ -26,7 +26,7 @@ public class O_Cursor : MonoBehaviour
 		MoveCursor();
 		
 		// Cursor and Cursor Anim
-		if (O_Menu.ourPlatform != 5)
+		if (O_Menu.ourPlatform != O_Menu.PLATFORM.MacAppStore)
 		{
 			whichCursor = "Default";
 			if (whichCursor != whichCursorOLD || O_Menu.customCursor != O_Menu.customCursorOLD)
@@ -124,7 +124,7 @@ public class O_Cursor : MonoBehaviour
 	{
 		switch (O_Menu.ourPlatform)
 		{
-		case 5:
+		case O_Menu.PLATFORM.MacAppStore:
 			body.renderer.enabled = false;
 			Screen.showCursor = false;
 			switch (Application.platform)

@@ -424,7 +424,7 @@ public class O_Menu : MonoBehaviour {
 		text.Load();
 		if(!AnyPlayerHome()){
 			switch(ourPlatform){
-				case 5: currentPlayer = 1;playerName[currentPlayer] = "Player";
+				case PLATFORM.MacAppStore: currentPlayer = 1;playerName[currentPlayer] = "Player";
 						Player.CreateNew(1,"Player");
 						Player.SetCurrent();
 						menuLevel = 1;break;

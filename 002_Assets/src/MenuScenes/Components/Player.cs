@@ -274,7 +274,7 @@ public class Player : MonoBehaviour
 	public static void Save(int n)
 	{
 		CallNativeCode.FA_EndLevel(O_Gameplay.gameMode, 1, (uint)O_M_BG.episode, (uint)O_Level.curLevel);
-		Debug.Log("FLURRY END "+O_Gameplay.gameMode+" "+(uint)O_M_BG.episode+(string)""+(uint)O_Level.curLevel);
+		Debug.Log("FLURRY END "+O_Gameplay.gameMode+" "+(uint)O_M_BG.episode+""+(uint)O_Level.curLevel);
 		
 		if(O_Menu.currentPlayer != 0 && O_Menu.playerName[n] != string.Empty)
 		{

@@ -385,9 +385,9 @@ public class O_M_Adventure : MonoBehaviour
 	{
 		switch(O_Menu.ourPlatform)
 		{
-		case 1: StartGameplay(); break;
-		case 2: StartGameplay(); break;
-		case 5:
+		case O_Menu.PLATFORM.Win: StartGameplay(); break;
+		case O_Menu.PLATFORM.WebPlayer: StartGameplay(); break;
+		case O_Menu.PLATFORM.MacAppStore:
 			if(CallNativeCode.AppAlreadyRated() == false)
 			{
 				O_M_RateItNow.reminder = 1;

@@ -30,7 +30,7 @@ public class O_M_ProfNew : MonoBehaviour
     void Update()
     {
 		bool boo = true;
-        if(O_Menu.ourPlatform != 5)
+        if(O_Menu.ourPlatform != O_Menu.PLATFORM.MacAppStore)
         newName = Utilites.InputPlayerName(newName);
 
         if (Time.time - timeName > 0.15) {
@@ -95,7 +95,7 @@ public class O_M_ProfNew : MonoBehaviour
         iPhoneKeyboardWasStart = false;
 
         textAlreadyExist.transform.localScale = new Vector3(0.0f, 0.0f, 0.0f);
-        if (O_Menu.ourPlatform == 5) {
+        if (O_Menu.ourPlatform == O_Menu.PLATFORM.MacAppStore) {
             bClose.transform.localScale = new Vector3(0.0f, 0.0f, 0.0f);
             bOk.transform.localScale = new Vector3(0.0f, 0.0f, 0.0f);
             borderButton.transform.localScale = new Vector3(0.0f, 0.0f, 0.0f);

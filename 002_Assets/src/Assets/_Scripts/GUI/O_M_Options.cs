@@ -85,7 +85,7 @@ public class O_M_Options : MonoBehaviour
 		UMenu.ButtonLight(bShowTips, 0);
 		UMenu.ButtonLight(bCredits, 1);
 		switch (O_Menu.ourPlatform) {
-		case 5:
+		case O_Menu.PLATFORM.MacAppStore:
 			UMenu.ButtonLight(bReset, 1);
 			break;
 		default:
@@ -117,7 +117,7 @@ public class O_M_Options : MonoBehaviour
 	public static void O_Options()
 	{
 		switch (O_Menu.ourPlatform) {
-		case 5:
+		case O_Menu.PLATFORM.MacAppStore:
 			break;
 		default:
 			Utilites.HS_Diam(mFullScreen, O_Menu.fullScreen);
@@ -335,7 +335,7 @@ public class O_M_Options : MonoBehaviour
 		textCheatMode = gameObject.transform.Find("textCheatMode").gameObject;
 		textCheatMode.transform.localScale = new Vector3(0f, 0f, 0f);
 		switch (O_Menu.ourPlatform) {
-		case 5:
+		case O_Menu.PLATFORM.MacAppStore:
 			Destroy(bCustomCursor);
 			Destroy(bFullScreen);
 			Destroy(mCustomCursor);
