@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using System.Collections.Generic;
-
 public class O_M_TrophyWay : MonoBehaviour {
 	public const string	bCloseName	= "bClose";
 	public const string	bPlayName	= "bPlay";
@@ -32,8 +30,6 @@ public class O_M_TrophyWay : MonoBehaviour {
 	private float keyRollD;
 	private float keyScale;
 	
-	private static Dictionary<string,int> bi;	
-		
 	void Update () {
 		
 		UMenu.ButtonLight(bClose, 1);
@@ -67,7 +63,6 @@ public class O_M_TrophyWay : MonoBehaviour {
 
 	// Вписываем статус трофея(и проверяем готовность перехода)
 	public static void O_TrophyWay() {
-		bool b  = true;
 		float c	= 1f;
 		float cs  = 1f;
 		float t = 0f;
@@ -90,7 +85,7 @@ public class O_M_TrophyWay : MonoBehaviour {
 		else
 			playPermit = false;
 		
-		if ( playPermit == b )
+		if ( playPermit )
 			UMenu.ButtonLight(bPlay,  1);
 		else
 			UMenu.ButtonLight(bPlay, -1);

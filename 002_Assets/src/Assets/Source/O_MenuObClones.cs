@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class O_MenuObClones : MonoBehaviour {
 	
@@ -22,19 +21,16 @@ public class O_MenuObClones : MonoBehaviour {
 	
 	Transform gameObjectTransform;
 	
-	static Dictionary<string, int> bj;
-	
 	void Update () {
 		timeLife = Time.time - timeCreated;
 		Moved01();
 	}
 	
 	void Alfed01 () {
-		bool kk = true;
 		speed = 0.6f;
 		gameObject.transform.localPosition = new Vector3 (0f,0f,0f);
 		alpha = timeLife / speed;
-		if(key == kk){
+		if(key){
 			transform.localScale = new Vector3 (alpha,alpha,alpha);
 			Utilites.EntityAlpha(gameObject, alpha);
 		}else{

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class UMenu : MonoBehaviour {
-    private static Dictionary<string, int> bk;
-
     public static void MenuOb(GameObject obj1, GameObject obj2, string direction, int mL)
     {
         O_Menu.menu.SendMessage("MenuLevel", mL);

@@ -157,8 +157,7 @@ public class Utilites : MonoBehaviour
 
     public static void HS_Button(GameObject obj, bool c)
     {
-        bool shown = true;
-        if (c == shown)
+        if (c)
         {
             obj.transform.localScale = new Vector3(0.6f, 1f, 1f);
         }
@@ -184,8 +183,7 @@ public class Utilites : MonoBehaviour
 
     public static void HS_Diam(GameObject obj, bool c)
     {
-        bool shown = true;
-        if (c == shown)
+        if (c)
         {
             obj.transform.localScale = new Vector3(1f, 1f, 1f);
         }

@@ -29,14 +29,13 @@ public class O_M_ProfNew : MonoBehaviour
 
     void Update()
     {
-		bool boo = true;
         if(O_Menu.ourPlatform != O_Menu.PLATFORM.MacAppStore)
         newName = Utilites.InputPlayerName(newName);
 
         if (Time.time - timeName > 0.15) {
             timeName = Time.time;
             cursNameC = !cursNameC;
-            if (cursNameC == boo) { textCursor = "|"; }
+            if (cursNameC) { textCursor = "|"; }
             else { textCursor = " "; }
         }
 
@@ -82,7 +81,7 @@ public class O_M_ProfNew : MonoBehaviour
             O_Clicked(clickedName);
         }
 
-        if (namePermit == boo) { UMenu.ButtonLight(bOk, 1); }
+        if (namePermit) { UMenu.ButtonLight(bOk, 1); }
         else { UMenu.ButtonLight(bOk, -1); }
 
         Utilites.U_Text(playerNameM, newName + textCursor);

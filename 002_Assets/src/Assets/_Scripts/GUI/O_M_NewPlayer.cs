@@ -15,14 +15,12 @@ public class O_M_NewPlayer : MonoBehaviour
 
 	private void Update()
 	{
-		bool b = true;
-
 		newName = Utilites.InputPlayerName(newName);
 
 		if ((Time.time - timeName) > 0.15) {
 			timeName = Time.time;
 			cursNameC = !cursNameC;
-			if (cursNameC == b) {
+			if (cursNameC) {
 				textCursor = "|";
 			} else {
 				textCursor = " ";
@@ -42,7 +40,7 @@ public class O_M_NewPlayer : MonoBehaviour
 		if (newName.Length > 0) {
 			namePermit = true;
 		}
-		if (namePermit == b) {
+		if (namePermit) {
 			UMenu.ButtonLight(bOk, 1);
 		} else {
 			UMenu.ButtonLight(bOk, -1);
