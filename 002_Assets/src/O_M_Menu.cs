@@ -58,7 +58,7 @@ public class O_M_Menu : MonoBehaviour
 	public static Transform tableTipsTr;
 	public string hisName;
 	private float flashTime = 0f;
-	private float flashTime2;
+	private float flashInterval;
 	private float flash2Time = 0f;
 	private int flashCount = 0;
 	private int flash2Count = 0;
@@ -146,10 +146,10 @@ public class O_M_Menu : MonoBehaviour
 	}
 	private void Flash()
 	{
-		if (Time.time - flashTime > flashTime2)
+		if (Time.time - flashTime > flashInterval)
 		{
 		flashTime = Time.time;
-		flashTime2 = Random.Range(0.6f, 0.8f);
+		flashInterval = Random.Range(0.6f, 0.8f);
 		flashCount++;
 			if (flashCount >= 29) flashCount = 0;
 				switch (flashCount) 
@@ -982,7 +982,6 @@ public class O_M_Menu : MonoBehaviour
 		this.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
 		Utilites.SetAnimDiam(this.gameObject);	
 		AllText();
-		string thisName = menuChildName;
 
 		bArcade = UMenu.SetButton(this.gameObject, string.Empty, bArcadeName);
 		bAdventure = UMenu.SetButton(this.gameObject, string.Empty, bAdventureName);
@@ -993,10 +992,10 @@ public class O_M_Menu : MonoBehaviour
 		bProfiles = UMenu.SetButton(this.gameObject, string.Empty, bProfilesName);
 		bExtras = UMenu.SetButton(this.gameObject, string.Empty, bExtrasName);
 		bHelp = UMenu.SetButton(this.gameObject, string.Empty, bHelpName);
-		bElvinexGames =  UMenu.SetButton(this.gameObject, thisName, bElvinexGamesName);
-		bRateItNow = UMenu.SetButton(this.gameObject, thisName, bRateItNowName);
+		bElvinexGames =  UMenu.SetButton(this.gameObject, menuChildName, bElvinexGamesName);
+		bRateItNow = UMenu.SetButton(this.gameObject, menuChildName, bRateItNowName);
 		bBuyNow = UMenu.SetButton(this.gameObject, string.Empty, bBuyNowName);
-		biSplash =  UMenu.SetButton(this.gameObject, thisName, biSplashName);
+		biSplash =  UMenu.SetButton(this.gameObject, menuChildName, biSplashName);
 		bMoreGames = UMenu.SetButton(this.gameObject, string.Empty, bMoreGamesName);
 		bTrophyWayUnlock = UMenu.SetCheatsButton(this.gameObject, string.Empty, bTrophyWayUnlockName);
 		bTrophyWayUnlock.transform.localScale = new Vector3(0f, 0f, 0f);

@@ -384,10 +384,10 @@ public class O_Level : MonoBehaviour
 		GameObject ob = C_FieldObject(ix, iy, 3, tip);
 		ob.gameObject.name = "bonus";
 		ob.AddComponent("O_Bonus");
-		O_Bonus boob = ob.GetComponent("O_Bonus") as O_Bonus;
-		boob.tip = tip;
-		boob.ix = ix;
-		boob.iy = iy;
+		O_Bonus bonus = ob.GetComponent("O_Bonus") as O_Bonus;
+		bonus.tip = tip;
+		bonus.ix = ix;
+		bonus.iy = iy;
 
 		fieldDim2[ix, iy] = tip;
 		ob.transform.parent = O_Level.level.transform;
@@ -398,10 +398,7 @@ public class O_Level : MonoBehaviour
 	public static GameObject C_FieldObject(int ix, int iy, int tipOb, int tip)
 	{
 		float offSet = 0f;
-		GameObject go_piece = null;
-		GameObject go_bonus = null;
-		GameObject go_plane = null;
-		GameObject go_block = null;
+		GameObject fieldObject = null;
 		int block = 1;
 
 		switch (tipOb)
@@ -409,12 +406,12 @@ public class O_Level : MonoBehaviour
 		case 3:
 			if (tip > 100 && tip < 109)
 				{
-					go_plane = (GameObject)Object.Instantiate(res.bonus[tip - 100]);
+					fieldObject = (GameObject)Object.Instantiate(res.bonus[tip - 100]);
 				}
 				else
 				{
-					go_plane = (GameObject)Object.Instantiate(res.plane);
-					go_plane.renderer.sharedMaterial = res.bonuses;
+					fieldObject = (GameObject)Object.Instantiate(res.plane);
+					fieldObject.renderer.sharedMaterial = res.bonuses;
 				}
 				break;
 		}
@@ -460,17 +457,17 @@ public class O_Level : MonoBehaviour
 					case 30: block = 247; break; ;
 					case 31: block = 248; break; ;
 				}
-				go_plane = (GameObject)Object.Instantiate(O_Gameplay.stockFieldPlane[block]);
-				go_plane.AddComponent("BoxCollider");
+				fieldObject = (GameObject)Object.Instantiate(O_Gameplay.stockFieldPlane[block]);
+				fieldObject.AddComponent("BoxCollider");
 				offSet = -2;
 				break;
 			case 2:
-				go_plane = (GameObject)Object.Instantiate(O_Gameplay.stockFieldPlane[SetTipPieces(tip)]);
+				fieldObject = (GameObject)Object.Instantiate(O_Gameplay.stockFieldPlane[SetTipPieces(tip)]);
 				break;
 			case 4:
 				block = (int)SetTipBlocks(tip).x;
-				go_plane = (GameObject)Object.Instantiate(O_Gameplay.stockFieldPlane[block]);
-				go_plane.AddComponent("BoxCollider");
+				fieldObject = (GameObject)Object.Instantiate(O_Gameplay.stockFieldPlane[block]);
+				fieldObject.AddComponent("BoxCollider");
                 offSet = -0.3f;
 				if (tip > 500 && tip < 599)
 				{
@@ -484,29 +481,29 @@ public class O_Level : MonoBehaviour
 				break;
 		}
 
-		if (O_Level.level != null) go_plane.transform.parent = O_Level.level.transform;
-		go_plane.transform.localScale = new Vector3(1, 1, 1);
-		go_plane.transform.localPosition = new Vector3(-(ix - 1), -(iy - 1), offSet);
-		go_plane.tag = "fieldObject";
-		return go_plane;
+		if (O_Level.level != null) fieldObject.transform.parent = O_Level.level.transform;
+		fieldObject.transform.localScale = new Vector3(1, 1, 1);
+		fieldObject.transform.localPosition = new Vector3(-(ix - 1), -(iy - 1), offSet);
+		fieldObject.tag = "fieldObject";
+		return fieldObject;
 	}
 
 	public static int SetTipPieces(int tip)
 	{
-		int num = 201;
+		int cadr = 201;
 		switch (tip)
 		{
-			case 1: num = 201; break;
-			case 2: num = 202; break;
-			case 3: num = 203; break;
-			case 4: num = 204; break;
-			case 5: num = 205; break;
-			case 6: num = 206; break;
-			case 7: num = 207; break;
-			case 8: num = 208; break;
-			case 9: num = 217; break;
+			case 1: cadr = 201; break;
+			case 2: cadr = 202; break;
+			case 3: cadr = 203; break;
+			case 4: cadr = 204; break;
+			case 5: cadr = 205; break;
+			case 6: cadr = 206; break;
+			case 7: cadr = 207; break;
+			case 8: cadr = 208; break;
+			case 9: cadr = 217; break;
 		}
-		return num;
+		return cadr;
 	}
 
 	public static void initMasTipToCadr()
@@ -646,7 +643,7 @@ public class O_Level : MonoBehaviour
 	{
 		Debug.Log("S_Level()");
 		GameObject ob;
-		string secondName;
+		string obName;
 
 		int tip;
 		int ix, iy;
@@ -658,10 +655,10 @@ public class O_Level : MonoBehaviour
 		foreach (Transform child in level.transform)
 		{
 			ob = child.gameObject;
-			secondName = ob.name;
+			obName = ob.name;
 
 
-			if (secondName == "fieldPlane")
+			if (obName == "fieldPlane")
 			{
 				numCub++;
 
@@ -680,9 +677,9 @@ public class O_Level : MonoBehaviour
 		foreach (Transform child in level.transform)
 		{
 			ob = child.gameObject;
-			secondName = ob.name;
+			obName = ob.name;
 
-			if (secondName == "piece")
+			if (obName == "piece")
 			{
 				numPiece++;
 				O_Piece piece = ob.GetComponent("O_Piece") as O_Piece;
@@ -693,7 +690,7 @@ public class O_Level : MonoBehaviour
 				Utilites.HashSet(pieceHash, "FieldPiece" + numPiece + "_ix", ix);
 				Utilites.HashSet(pieceHash, "FieldPiece" + numPiece + "_iy", iy);
 			}
-			if (secondName == "bonus")
+			if (obName == "bonus")
 			{
 				numPiece++;
 				O_Bonus bonus = ob.GetComponent("O_Bonus") as O_Bonus;
@@ -705,7 +702,7 @@ public class O_Level : MonoBehaviour
 				Utilites.HashSet(pieceHash, "FieldPiece" + numPiece + "_iy", iy);
 			}
 
-            if (secondName == "artifact")
+            if (obName == "artifact")
             {
                 numPiece++;
                 O_Artifact artifact = ob.GetComponent("O_Artifact") as O_Artifact;
@@ -722,8 +719,8 @@ public class O_Level : MonoBehaviour
 		foreach (Transform child in level.transform)
 		{
 			ob = child.gameObject;
-			secondName = ob.name;
-			if (secondName == "ice")
+			obName = ob.name;
+			if (obName == "ice")
 			{
 				numPiece++;
 				O_FieldIce ice = ob.GetComponent("O_FieldIce") as O_FieldIce;
@@ -807,12 +804,11 @@ public class O_Level : MonoBehaviour
 		Debug.Log(pathToLevelFile);
 		PListSerializer.LoadPlistFromRes(pathToLevelFile, levelHash);
 		yield return new WaitForEndOfFrame();
-		Hashtable cubeHash = new Hashtable();
-		cubeHash = (Hashtable)levelHash["FieldPlane"];
+		Hashtable cubeHash = (Hashtable)levelHash["FieldPlane"];
 
-		int ii = cubeHash.Count / 3;
+		int count = cubeHash.Count / 3;
 		int i = 1;
-		while (i <= ii)
+		while (i <= count)
 		{
 			int tip = (int)cubeHash["FieldPlane" + i + "_tip"];
 			int ix = (int)cubeHash["FieldPlane" + i + "_ix"];
@@ -822,20 +818,18 @@ public class O_Level : MonoBehaviour
 			i++;
 		}
 
-		Hashtable pieceHash = new Hashtable();
-		pieceHash = (Hashtable)levelHash["FieldPiece"];
-		ii = pieceHash.Count / 3;
-		for (int i1 = 1; i1 <= ii; i1++)
+		Hashtable pieceHash = (Hashtable)levelHash["FieldPiece"];
+		count = pieceHash.Count / 3;
+		for (int i1 = 1; i1 <= count; i1++)
 		{
 			int tip = (int)pieceHash["FieldPiece" + i1 + "_tip"];
 			int ix = (int)pieceHash["FieldPiece" + i1 + "_ix"];
 			int iy = (int)pieceHash["FieldPiece" + i1 + "_iy"];
 			fieldDim2[ix, iy] = tip;
 		}
-		Hashtable iceHash = new Hashtable();
-		iceHash = (Hashtable)levelHash["FieldIce"];
-		ii = iceHash.Count / 3;
-		for (int i1 = 1; i1 <= ii; i1++)
+		Hashtable iceHash = (Hashtable)levelHash["FieldIce"];
+		count = iceHash.Count / 3;
+		for (int i1 = 1; i1 <= count; i1++)
 		{
 			int tip = (int)iceHash["FieldIce" + i1 + "_tip"];
 			int ix = (int)iceHash["FieldIce" + i1 + "_ix"];

@@ -257,7 +257,7 @@ public class O_M_Console : MonoBehaviour {
 			bMagic4.transform.localEulerAngles = new Vector3(0, 0, 0);
 		}
 
-		float localScale = 20 * Time.deltaTime;
+		float haloRoll = 20 * Time.deltaTime;
 				bMagic1_Galo1.renderer.enabled = false;
 				bMagic1_Galo2.renderer.enabled = false;
 				bMagic2_Galo1.renderer.enabled = false;
@@ -273,32 +273,32 @@ public class O_M_Console : MonoBehaviour {
 			case 1:  
 				bMagic1_Galo1.renderer.enabled = true;
 				bMagic1_Galo2.renderer.enabled = true;
-				bMagic1_Galo1.transform.Rotate(0, 0, localScale); 
-				bMagic1_Galo2.transform.Rotate(0, 0, -localScale); 
+				bMagic1_Galo1.transform.Rotate(0, 0, haloRoll); 
+				bMagic1_Galo2.transform.Rotate(0, 0, -haloRoll); 
 				break;
 			case 2:  
 				bMagic2_Galo1.renderer.enabled = true;
 				bMagic2_Galo2.renderer.enabled = true;
-				bMagic2_Galo1.transform.Rotate(0, 0, localScale); 
-				bMagic2_Galo2.transform.Rotate(0, 0, -localScale); 
+				bMagic2_Galo1.transform.Rotate(0, 0, haloRoll); 
+				bMagic2_Galo2.transform.Rotate(0, 0, -haloRoll); 
 				break;
 			case 3:  
 				bMagic3_Galo1.renderer.enabled = true;
 				bMagic3_Galo2.renderer.enabled = true;
-				bMagic3_Galo1.transform.Rotate(0, 0, localScale); 
-				bMagic3_Galo2.transform.Rotate(0, 0, -localScale); 
+				bMagic3_Galo1.transform.Rotate(0, 0, haloRoll); 
+				bMagic3_Galo2.transform.Rotate(0, 0, -haloRoll); 
 				break;
 			case 4:  
 				bMagic4_Galo1.renderer.enabled = true;
 				bMagic4_Galo2.renderer.enabled = true;
-				bMagic4_Galo1.transform.Rotate(0, 0, localScale); 
-				bMagic4_Galo2.transform.Rotate(0, 0, -localScale); 
+				bMagic4_Galo1.transform.Rotate(0, 0, haloRoll); 
+				bMagic4_Galo2.transform.Rotate(0, 0, -haloRoll); 
 				break;
 			case 5:  
 			bCoin_Galo1.renderer.enabled = true;
 			bCoin_Galo2.renderer.enabled = true;
-			bCoin_Galo1.transform.Rotate(0, 0, localScale); 
-			bCoin_Galo2.transform.Rotate(0, 0, -localScale); 
+			bCoin_Galo1.transform.Rotate(0, 0, haloRoll); 
+			bCoin_Galo2.transform.Rotate(0, 0, -haloRoll); 
 			break;
 		}
 	}

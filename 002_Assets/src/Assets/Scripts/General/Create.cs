@@ -12,8 +12,7 @@ public class Create : MonoBehaviour {
 	}
 
 	public static void NamedDown (GameObject obj) {
-        string name = obj.gameObject.name;
-        obj.gameObject.name = "z_" + name;
+        obj.gameObject.name = "z_" + obj.gameObject.name;
     }
 
 	public static void Flash (float x, float y, float z, int tip, GameObject parent) {
@@ -61,10 +60,10 @@ public class Create : MonoBehaviour {
 	}
 
 	public static void NoMoved () {
-		GameObject shutCounter = (GameObject)Instantiate (res.mNoMoved);
-		shutCounter.transform.parent = O_Level.level.transform;
-		shutCounter.transform.localPosition = new Vector3 (-9.8f, -6.8f, 10f);
-		shutCounter.gameObject.name = "_NoMoved";
+		GameObject noMoved = (GameObject)Instantiate (res.mNoMoved);
+		noMoved.transform.parent = O_Level.level.transform;
+		noMoved.transform.localPosition = new Vector3 (-9.8f, -6.8f, 10f);
+		noMoved.gameObject.name = "_NoMoved";
 	}
 
 	public static void TrophiesInGameCanter () {
@@ -79,57 +78,57 @@ public class Create : MonoBehaviour {
 	}
 
 	public static void Trophy (int tip) {
-		GameObject fl = null;
+		GameObject plane = null;
 		GameObject trophy = null;
-		GameObject aka = null;
-		int gtip = 0;
+		GameObject trophyPrefab = null;
+		int planeCadr = 0;
 
 		if (Player.trophyFounded [8] > 0 || tip == 9) {
 			if (Player.trophyFounded [tip - 1] == 0) {
 				Player.trophyFounded [tip - 1] = 1;
 				switch (tip) {
 				case 1:
-					aka = res.mTrophy01;
-					gtip = 11;
+					trophyPrefab = res.mTrophy01;
+					planeCadr = 11;
 					CallNativeCode.GC_SendAchievements ("theArcade_HD", 100);
 					break;
 				case 3:
-					aka = res.mTrophy03;
-					gtip = 13;
+					trophyPrefab = res.mTrophy03;
+					planeCadr = 13;
 					CallNativeCode.GC_SendAchievements ("arcadeCompleted_HD", 100);
 					break;
 				case 4:
-					aka = res.mTrophy04;
-					gtip = 14;
+					trophyPrefab = res.mTrophy04;
+					planeCadr = 14;
 					CallNativeCode.GC_SendAchievements ("wealthCollector_HD", 100);
 					break;
 				case 5:
-					aka = res.mTrophy05;
-					gtip = 15;
+					trophyPrefab = res.mTrophy05;
+					planeCadr = 15;
 					CallNativeCode.GC_SendAchievements ("gemBreaker_HD", 100);
 					break;
 				case 6:
-					aka = res.mTrophy06;
-					gtip = 16;
+					trophyPrefab = res.mTrophy06;
+					planeCadr = 16;
 					CallNativeCode.GC_SendAchievements ("sniper_HD", 100);
 					break;
 				case 7:
-					aka = res.mTrophy07;
-					gtip = 17;
+					trophyPrefab = res.mTrophy07;
+					planeCadr = 17;
 					CallNativeCode.GC_SendAchievements ("sharpshooter_HD", 100);
 					break;
 				case 8:
-					aka = res.mTrophy08;
-					gtip = 18;
+					trophyPrefab = res.mTrophy08;
+					planeCadr = 18;
 					CallNativeCode.GC_SendAchievements ("speedRacer_HD", 100);
 					break;
 				case 9:
-					aka = res.mTrophy09;
-					gtip = 31;
+					trophyPrefab = res.mTrophy09;
+					planeCadr = 31;
 					break;
 				}
 
-				trophy = (GameObject)Instantiate (aka);
+				trophy = (GameObject)Instantiate (trophyPrefab);
 
 				if (tip == 4) {
 					for (int i = 0; i < 5; i++) {
@@ -137,9 +136,9 @@ public class Create : MonoBehaviour {
 					}
 				}
 
-				fl = trophy.transform.Find ("M_Trophy0" + tip + "/plane").gameObject;
-				fl.renderer.sharedMaterial = mat.mirrors;
-				Utilites.SetTextureCadr (fl, gtip);
+				plane = trophy.transform.Find ("M_Trophy0" + tip + "/plane").gameObject;
+				plane.renderer.sharedMaterial = mat.mirrors;
+				Utilites.SetTextureCadr (plane, planeCadr);
 
 				trophy.transform.parent = O_Level.level.transform;
 				trophy.transform.localPosition = new Vector3 (-9.8f, -6.8f, 10f);
@@ -162,16 +161,14 @@ public class Create : MonoBehaviour {
 
 	public static void ScreenChange () {
 		
-		float banner = 0;
 		GameObject page;
 		if(res.mPage == null){
-			banner = 2f;
 			page = Resources.Load ("Prefabs/M_Page") as GameObject;
 		}else{
 			page = res.mPage;
 		}
 		
-		GameObject change = (GameObject)Instantiate (page);
+		Instantiate (page);
 	}
 
 	public static GameObject PlaneU (int width, int height, int cadr) {
@@ -187,11 +184,6 @@ public class Create : MonoBehaviour {
 		Mesh mesh = new Mesh ();
 		mesh.name = obj.name;
 		
-		int ua;
-		int ub;
-		int uc;
-		int ud;
-		
 		Vector3[] vertices = new Vector3[4];         
 		Vector2[] uv = new Vector2[4];
 		int[] triangles = new int[6];
@@ -203,10 +195,7 @@ public class Create : MonoBehaviour {
 			{
 				vertices[tmp] = new Vector3((float)x * width - pivot.x, (float)y * height + pivot.y, 0f);
 				
-				ua = 1 * x;
-				ub = 1 * y;
-				Vector2 uvv = new Vector2(ua, ub);
-				uv[tmp] = uvv;
+				uv[tmp] = new Vector2(x, y);
 				
 				tmp++;
 			}
@@ -314,22 +303,22 @@ public class Create : MonoBehaviour {
 		artifact.transform.parent = O_Level.level.transform;
 		artifact.gameObject.name = "artifact";
 
-		int tips = 11;
+		int cadr = 11;
 		switch(tip){
-		case 701: tips = 7; break;
-		case 702: tips = 8; break;
-		case 703: tips = 9; break;
-		case 704: tips = 10; break;
-		case 705: tips = 1; break;
-		case 706: tips = 2; break;
-		case 707: tips = 3; break;
-		case 708: tips = 4; break;
-		case 709: tips = 5; break;
-		case 710: tips = 6; break;
-		case 711: tips = 19; break;
+		case 701: cadr = 7; break;
+		case 702: cadr = 8; break;
+		case 703: cadr = 9; break;
+		case 704: cadr = 10; break;
+		case 705: cadr = 1; break;
+		case 706: cadr = 2; break;
+		case 707: cadr = 3; break;
+		case 708: cadr = 4; break;
+		case 709: cadr = 5; break;
+		case 710: cadr = 6; break;
+		case 711: cadr = 19; break;
 		}
 		artifact.renderer.sharedMaterial = mat.mirrors;
-		Utilites.SetTextureCadr(artifact, tips);
+		Utilites.SetTextureCadr(artifact, cadr);
 		artifact.renderer.sharedMaterial = mat.mirrors;
 		Utilites.EntityColor(artifact, 1f, 1f, 1f, 1f);
 
@@ -344,8 +333,8 @@ public class Create : MonoBehaviour {
 	}
 
 	public static void BurningingPiece (int ix, int iy) {
-		GameObject artifact_temp = O_Menu.M_Console.transform.Find("M_Console/piece").gameObject;
-		GameObject burningingPiece = (GameObject)Instantiate(artifact_temp);
+		GameObject pieceTemplate = O_Menu.M_Console.transform.Find("M_Console/piece").gameObject;
+		GameObject burningingPiece = (GameObject)Instantiate(pieceTemplate);
 		burningingPiece.transform.parent = O_Level.level.transform;
 		burningingPiece.gameObject.name = "burningingPiece";
 		burningingPiece.renderer.sharedMaterial = mat.fire1;
@@ -360,8 +349,8 @@ public class Create : MonoBehaviour {
 	public static void BonusDaggerTrail (int ix, int iy) {
 		ix += 5;
 		iy -= 5;
-		GameObject artifact_temp = O_Menu.M_Console.transform.Find("M_Console/piece").gameObject;
-		GameObject bonusDaggerTrail = (GameObject)Instantiate(artifact_temp);
+		GameObject pieceTemplate = O_Menu.M_Console.transform.Find("M_Console/piece").gameObject;
+		GameObject bonusDaggerTrail = (GameObject)Instantiate(pieceTemplate);
 		bonusDaggerTrail.transform.parent = O_Level.level.transform;
 		bonusDaggerTrail.gameObject.name = "daggerTrail";
 		GameObject bonusDaggerTrailChild = new GameObject();
@@ -386,16 +375,16 @@ public class Create : MonoBehaviour {
 		curMagicDevice.transform.parent = O_Level.level.transform;
 		curMagicDevice.gameObject.name = "curMagicDevice";
 
-		int tips = 11;
+		int cadr = 11;
 		switch(tip){
-		case 1: tips = 7; break;
-		case 2: tips = 8; break;
-		case 3: tips = 9; break;
-		case 4: tips = 10; break;
-		case 5: tips = 29; break;
+		case 1: cadr = 7; break;
+		case 2: cadr = 8; break;
+		case 3: cadr = 9; break;
+		case 4: cadr = 10; break;
+		case 5: cadr = 29; break;
 		}
 		curMagicDevice.renderer.sharedMaterial = mat.mirrorsV;
-		Utilites.SetTextureCadr(curMagicDevice, tips);
+		Utilites.SetTextureCadr(curMagicDevice, cadr);
 		curMagicDevice.renderer.sharedMaterial = mat.mirrorsV;
 		Utilites.EntityColor(curMagicDevice, 1f, 1f, 1f, 1f);
 
@@ -420,8 +409,8 @@ public class Create : MonoBehaviour {
 
 	public static void PetardTrail (GameObject creator, int tip) {
 
-		GameObject curMagicDevice = (GameObject)Instantiate(res.petardTrail);
-		curMagicDevice.transform.parent = creator.transform;
+		GameObject trail = (GameObject)Instantiate(res.petardTrail);
+		trail.transform.parent = creator.transform;
 
 		float xx = 0f;
 		switch (tip) {
@@ -429,7 +418,7 @@ public class Create : MonoBehaviour {
 		case 0: xx = 0.5f; break;
 		}
 		xx = -0.5f;
-		curMagicDevice.transform.localPosition = new Vector3(xx, 0, 0);
+		trail.transform.localPosition = new Vector3(xx, 0, 0);
 	}
 
 	public static void SparkleTrail (GameObject creator, int tip) {
@@ -474,11 +463,6 @@ public class Create : MonoBehaviour {
 		Mesh mesh = new Mesh ();
 		mesh.name = obj.name;
 		
-		int ua;
-		int ub;
-		int uc;
-		int ud;
-		
 		Vector3[] vertices = new Vector3[4];         
 		Vector2[] uv = new Vector2[4];
 		int[] triangles = new int[6];
@@ -490,10 +474,7 @@ public class Create : MonoBehaviour {
 			{
 				vertices[tmp] = new Vector3((float)x * width - pivot.x, (float)y * height + pivot.y, 0f);
 				
-				ua = 1 * x;
-				ub = 1 * y;
-				Vector2 uvv = new Vector2(ua, ub);
-				uv[tmp] = uvv;
+				uv[tmp] = new Vector2(x, y);
 				
 				tmp++;
 			}
@@ -552,28 +533,28 @@ public class Create : MonoBehaviour {
 	public static void ParticlePieceSplinter (GameObject creator, int gtip, int tip) {
 		GameObject particle = null;
 		float scale = 1f;
-		float skorost = 3f;
+		float depthZ = 3f;
 		switch (gtip) {
 		case 1: 
 			particle = (GameObject)Instantiate(O_Gameplay.stockFieldPlane[O_Level.SetTipPieces(tip)]);
 			scale = 0.93f;
-			skorost = 5f;
+			depthZ = 5f;
 			break;
 		case 2: 
 			particle = (GameObject)Instantiate(O_Gameplay.stockFieldPlane[(int)O_Level.SetTipBlocks(tip).x]);
 			scale = 1.0f;
-			skorost = 4f;
+			depthZ = 4f;
 			break;
 		case 3: 
 			particle = (GameObject)Instantiate(O_Gameplay.stockFieldPlane[254]);
 			scale = 1.0f;
-			skorost = 6f;
+			depthZ = 6f;
 			break;
 		case 4: 
-			int fgg = UnityEngine.Random.Range(42,47);
-			particle = (GameObject)Instantiate(O_Gameplay.stockFieldPlane[fgg]);
+			int cadr = UnityEngine.Random.Range(42,47);
+			particle = (GameObject)Instantiate(O_Gameplay.stockFieldPlane[cadr]);
 			scale = 1.0f;
-			skorost = 6f;
+			depthZ = 6f;
 			break;
 		}
 		particle.transform.parent = O_Level.level.transform;
@@ -582,7 +563,7 @@ public class Create : MonoBehaviour {
 
 		particle.AddComponent("O_PieceSplinter");
 		O_PieceSplinter cs = particle.GetComponent("O_PieceSplinter") as O_PieceSplinter;
-		cs.z = skorost;
+		cs.z = depthZ;
 		cs.scale = scale;
     }
 
@@ -591,12 +572,12 @@ public class Create : MonoBehaviour {
 
 
 	public static void FlyOb2 (GameObject creator, GameObject model, GameObject target, int tip2) {
-		float skor = 1f;
+		float scale = 1f;
 		GameObject up = new GameObject ();
 		float xx = creator.transform.localPosition.x;
 		float yy = creator.transform.localPosition.y;
 		if(tip2 == 5000){
-			skor = 0.7f;
+			scale = 0.7f;
 			up.transform.parent = O_Menu.M_Mirror.transform;
 		}else{
 			up.transform.parent = O_Level.level.transform;
@@ -611,7 +592,7 @@ public class Create : MonoBehaviour {
 		child.transform.localPosition = new Vector3 (0f, 0f, 0f);
 		child.gameObject.name = "child";
 		
-		up.transform.localScale = new Vector3 (skor, skor, skor);
+		up.transform.localScale = new Vector3 (scale, scale, scale);
 		up.AddComponent ("O_Particles");
 		O_Particles cs = up.GetComponent ("O_Particles") as O_Particles;
 		cs.tip = 7;
@@ -621,7 +602,7 @@ public class Create : MonoBehaviour {
 	
 	
 	public static void FlyOb3 (GameObject creator, GameObject model, GameObject target, int tip2) {
-		float skor = 2f;
+		float scale = 2f;
 		GameObject up = new GameObject ();
 		up.transform.parent = O_Level.level.transform;
 		
@@ -637,7 +618,7 @@ public class Create : MonoBehaviour {
 		child.transform.localEulerAngles = new Vector3 (0f, 90f, 90f);
 		child.gameObject.name = "child";
 		
-		up.transform.localScale = new Vector3 (skor, skor, skor);
+		up.transform.localScale = new Vector3 (scale, scale, scale);
 		up.AddComponent ("O_Particles");
 		O_Particles cs = up.GetComponent ("O_Particles") as O_Particles;
 		cs.tip = 7;
@@ -652,10 +633,7 @@ public class Create : MonoBehaviour {
 		case 2: bonus = (GameObject)Instantiate(res.bonus1000); break;
 		}
 		bonus.transform.parent = O_Level.level.transform;
-		float xx = creator.transform.localPosition.x;
-		float yy = creator.transform.localPosition.y;
-		float zz = creator.transform.localPosition.z;
-		bonus.transform.localPosition = new Vector3(xx, yy, zz);
+		bonus.transform.localPosition = creator.transform.localPosition;
 		
 		O_Bonus1000 boncs = bonus.GetComponent("O_Bonus1000") as O_Bonus1000;
 		boncs.tip = tip;
@@ -687,10 +665,8 @@ public class Create : MonoBehaviour {
 	}
 
 	public static void Blast (GameObject creator, int tip) {
-		GameObject spark;
-		spark = res.blast;
-		GameObject sparks = (GameObject)Instantiate(spark);
-		sparks.transform.parent = O_Level.level.transform;
-		sparks.transform.localPosition = creator.transform.localPosition;
+		GameObject blast = (GameObject)Instantiate(res.blast);
+		blast.transform.parent = O_Level.level.transform;
+		blast.transform.localPosition = creator.transform.localPosition;
 	}
 }

@@ -54,7 +54,7 @@ public class DetectLeaks : MonoBehaviour {
         if (this.level != null)
         {
             this.levelAmount = 0;
-            foreach (Transform transform in this.level.transform)
+            foreach (Transform child in this.level.transform)
             {
                 this.levelAmount++;
             }

@@ -3,47 +3,46 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class UMenu : MonoBehaviour {
-    public static void MenuOb(GameObject obj1, GameObject obj2, string direction, int mL)
+    public static void MenuOb(GameObject fromMenu, GameObject toMenu, string direction, int menuLevel)
     {
-        O_Menu.menu.SendMessage("MenuLevel", mL);
+        O_Menu.menu.SendMessage("MenuLevel", menuLevel);
         O_Audio.soundSource.PlayOneShot(O_Audio.menu_go);
-        string dir = direction;
         GameObject menu = O_Menu.menu;
-        if (obj1 != null)
+        if (fromMenu != null)
         {
             O_Menu.findMenuObClones2Var = true;
-            GameObject target = (GameObject) UnityEngine.Object.Instantiate(obj1);
-            UnityEngine.Object.Destroy(target.GetComponent("O_" + obj1.name));
-            target.AddComponent("O_MenuObClones");
-            target.SendMessage("WhatDirection", dir);
-            target.transform.parent = menu.transform;
-            target.transform.localPosition = new Vector3(0f, 0f, 0f);
-            obj1.SetActiveRecursively(false);
+            GameObject outgoing = (GameObject) UnityEngine.Object.Instantiate(fromMenu);
+            UnityEngine.Object.Destroy(outgoing.GetComponent("O_" + fromMenu.name));
+            outgoing.AddComponent("O_MenuObClones");
+            outgoing.SendMessage("WhatDirection", direction);
+            outgoing.transform.parent = menu.transform;
+            outgoing.transform.localPosition = new Vector3(0f, 0f, 0f);
+            fromMenu.SetActiveRecursively(false);
         }
-        if (obj2 != null)
+        if (toMenu != null)
         {
             O_Menu.findMenuObClonesVar = true;
-            GameObject clone = (GameObject) UnityEngine.Object.Instantiate(obj2);
-            UnityEngine.Object.Destroy(clone.GetComponent("O_" + obj2.name));
-            clone.AddComponent("O_MenuObClones");
-            clone.SendMessage("WhatDirection", dir);
-            clone.transform.parent = menu.transform;
+            GameObject incoming = (GameObject) UnityEngine.Object.Instantiate(toMenu);
+            UnityEngine.Object.Destroy(incoming.GetComponent("O_" + toMenu.name));
+            incoming.AddComponent("O_MenuObClones");
+            incoming.SendMessage("WhatDirection", direction);
+            incoming.transform.parent = menu.transform;
             switch (direction)
             {
                 case "Left":
-                    clone.transform.localPosition = new Vector3(-11f, 0f, 0f);
+                    incoming.transform.localPosition = new Vector3(-11f, 0f, 0f);
                     break;
 
                 case "Right":
-                    clone.transform.localPosition = new Vector3(11f, 0f, 0f);
+                    incoming.transform.localPosition = new Vector3(11f, 0f, 0f);
                     break;
 
                 case "Up":
-                    clone.transform.localPosition = new Vector3(0f, -7.25f, 0f);
+                    incoming.transform.localPosition = new Vector3(0f, -7.25f, 0f);
                     break;
 
                 case "Down":
-                    clone.transform.localPosition = new Vector3(0f, 7.25f, 0f);
+                    incoming.transform.localPosition = new Vector3(0f, 7.25f, 0f);
                     break;
             }
         }
@@ -53,17 +52,17 @@ public class UMenu : MonoBehaviour {
     {
         GameObject child;
         List<string> hiddenNames = new List<string>();
-        foreach (Transform transform in obj.transform)
+        foreach (Transform childTr in obj.transform)
         {
-            child = transform.gameObject;
+            child = childTr.gameObject;
             if (!child.active)
             {
                 hiddenNames.Add(child.name);
             }
         }
-        foreach (Transform transform2 in newObj.transform)
+        foreach (Transform newChildTr in newObj.transform)
         {
-            child = transform2.gameObject;
+            child = newChildTr.gameObject;
             if (hiddenNames.Contains(child.name))
             {
                 UnityEngine.Object.Destroy(child);
@@ -88,17 +87,17 @@ public class UMenu : MonoBehaviour {
 
     public static void ButtonLight(GameObject button, int tip)
     {
-        Transform transform = button.transform;
-        transform.localScale = new Vector3(1f, 1f, 1f);
+        Transform buttonTr = button.transform;
+        buttonTr.localScale = new Vector3(1f, 1f, 1f);
         switch (tip)
         {
             case -1:
                 Utilites.EntityColor(button, 0.5f, 0.5f, 0.5f, 1f);
-                transform.localScale = new Vector3(0.6f, 1f, 1f);
+                buttonTr.localScale = new Vector3(0.6f, 1f, 1f);
                 break;
 
             case 1:
-                transform.localScale = new Vector3(0.6f, 1f, 1f);
+                buttonTr.localScale = new Vector3(0.6f, 1f, 1f);
                 Utilites.EntityColor(button, 1f, 1f, 1f, 1f);
                 break;
 
@@ -106,7 +105,7 @@ public class UMenu : MonoBehaviour {
                 break;
 
             case 10:
-                transform.localScale = new Vector3(0.6f, 1f, 1f);
+                buttonTr.localScale = new Vector3(0.6f, 1f, 1f);
                 Utilites.EntityColor(button, 1f, 0f, 0f, 1f);
                 break;
 
@@ -122,15 +121,15 @@ public class UMenu : MonoBehaviour {
                     return;
 
                 case 1:
-                    transform.localScale = new Vector3(0.61f, 1.06f, 1.03f);
+                    buttonTr.localScale = new Vector3(0.61f, 1.06f, 1.03f);
                     return;
 
                 case 10:
-                    transform.localScale = new Vector3(0.618f, 1.08f, 1.03f);
+                    buttonTr.localScale = new Vector3(0.618f, 1.08f, 1.03f);
                     Utilites.EntityColor(button, 1f, 0.1f, 0.1f, 1f);
                     return;
             }
-            transform.localScale = new Vector3(1.03f, 1.03f, 1.03f);
+            buttonTr.localScale = new Vector3(1.03f, 1.03f, 1.03f);
         }
     }
 

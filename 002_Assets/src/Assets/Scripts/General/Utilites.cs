@@ -82,17 +82,17 @@ public class Utilites : MonoBehaviour
 
     public static Transform deepSearch(Transform t, string s)
     {
-        Transform transform = t.Find(s);
-        if (transform)
+        Transform found = t.Find(s);
+        if (found)
         {
-            return transform;
+            return found;
         }
-        foreach (Transform transform2 in t)
+        foreach (Transform child in t)
         {
-            transform = deepSearch(transform2, s);
-            if (transform)
+            found = deepSearch(child, s);
+            if (found)
             {
-                return transform;
+                return found;
             }
         }
         return null;
@@ -111,7 +111,7 @@ public class Utilites : MonoBehaviour
         return val;
     }
 
-    public static GameObject FindWayPoint(GameObject gameObject, GameObject player)
+    public static GameObject FindWayPoint(GameObject seeker, GameObject player)
     {
         GameObject nearest = player;
         float minDistance = 10000f;
@@ -127,7 +127,7 @@ public class Utilites : MonoBehaviour
             float distance = Distance(wayPoint, player);
             if (distance < minDistance)
             {
-                if (EntityVisible(gameObject, wayPoint))
+                if (EntityVisible(seeker, wayPoint))
                 {
                     minDistance = distance;
                     nearest = wayPoint;
@@ -155,9 +155,9 @@ public class Utilites : MonoBehaviour
         entity.SetActiveRecursively(false);
     }
 
-    public static void HS_Button(GameObject obj, bool c)
+    public static void HS_Button(GameObject obj, bool show)
     {
-        if (c)
+        if (show)
         {
             obj.transform.localScale = new Vector3(0.6f, 1f, 1f);
         }
@@ -181,9 +181,9 @@ public class Utilites : MonoBehaviour
         }
     }
 
-    public static void HS_Diam(GameObject obj, bool c)
+    public static void HS_Diam(GameObject obj, bool show)
     {
-        if (c)
+        if (show)
         {
             obj.transform.localScale = new Vector3(1f, 1f, 1f);
         }
@@ -219,18 +219,18 @@ public class Utilites : MonoBehaviour
         return name;
     }
 
-    public static void MarkWayPoint(GameObject obg, GameObject player, float size)
+    public static void MarkWayPoint(GameObject wayPoint, GameObject player, float size)
     {
-        if (obg != player)
+        if (wayPoint != player)
         {
-            GameObject gameObject = obg.transform.Find("Cube").gameObject;
+            GameObject cube = wayPoint.transform.Find("Cube").gameObject;
             if (size == 1f)
             {
-                gameObject.renderer.sharedMaterial.color = Color.red;
+                cube.renderer.sharedMaterial.color = Color.red;
             }
             else
             {
-                gameObject.renderer.sharedMaterial.color = Color.blue;
+                cube.renderer.sharedMaterial.color = Color.blue;
             }
         }
     }
@@ -249,8 +249,8 @@ public class Utilites : MonoBehaviour
     /// </summary>
     public static void MeshColor(GameObject obj, float r, float g, float b, float a)
     {
-        MeshFilter component = obj.GetComponent<MeshFilter>();
-        if (component)
+        MeshFilter filter = obj.GetComponent<MeshFilter>();
+        if (filter)
         {
             Mesh mesh = obj.GetComponent<MeshFilter>().mesh;
             Vector3[] vertices = mesh.vertices;
@@ -268,10 +268,10 @@ public class Utilites : MonoBehaviour
     /// </summary>
     public static void MeshColorOLD(GameObject obj, float r, float g, float b, float a)
     {
-        MeshFilter component = obj.GetComponent<MeshFilter>();
-        if (component)
+        MeshFilter filter = obj.GetComponent<MeshFilter>();
+        if (filter)
         {
-            Mesh mesh = component.mesh;
+            Mesh mesh = filter.mesh;
             Vector3[] vertices = mesh.vertices;
             Color[] colorArray = new Color[vertices.Length];
             for (int i = 0; i < vertices.Length; i++)
@@ -279,7 +279,7 @@ public class Utilites : MonoBehaviour
                 colorArray[i] = new Color(r, g, b, a);
             }
             mesh.colors = colorArray;
-            component.mesh = mesh;
+            filter.mesh = mesh;
         }
     }
 
@@ -298,18 +298,18 @@ public class Utilites : MonoBehaviour
     {
         string prefix;
         float speed = 0f;
-        foreach (Transform transform in obj.transform)
+        foreach (Transform childTr in obj.transform)
         {
-            GameObject gameObject = transform.gameObject;
-            prefix = CutName(gameObject.name, 1);
+            GameObject child = childTr.gameObject;
+            prefix = CutName(child.name, 1);
             if (prefix == "d")
             {
-                prefix = CutName(gameObject.name, 4);
+                prefix = CutName(child.name, 4);
                 if (prefix == "diam")
                 {
                     speed = 20f;
                 }
-                prefix = CutName(gameObject.name, 5);
+                prefix = CutName(child.name, 5);
                 if (prefix == "diamL")
                 {
                     speed = 20f;
@@ -318,10 +318,10 @@ public class Utilites : MonoBehaviour
                 {
                     speed = -20f;
                 }
-                SetTextureCadrSM(gameObject, mat.timeDiamCadr);
-                gameObject.transform.Rotate(0f, 0f, speed * Time.deltaTime);
+                SetTextureCadrSM(child, mat.timeDiamCadr);
+                child.transform.Rotate(0f, 0f, speed * Time.deltaTime);
             }
-            RotateAnimDiam(gameObject, 0);
+            RotateAnimDiam(child, 0);
         }
     }
 
@@ -339,17 +339,17 @@ public class Utilites : MonoBehaviour
     public static void SetAnimDiam(GameObject obj)
     {
         string prefix;
-        foreach (Transform transform in obj.transform)
+        foreach (Transform childTr in obj.transform)
         {
-            GameObject parent = transform.gameObject;
-            prefix = CutName(parent.name, 4);
+            GameObject child = childTr.gameObject;
+            prefix = CutName(child.name, 4);
             if (prefix == "diam")
             {
-                parent.renderer.material = mat.diamBlue;
-                parent.AddComponent("FX_MenuDiam");
-                FX_MenuDiam diam = parent.GetComponent("FX_MenuDiam") as FX_MenuDiam;
+                child.renderer.material = mat.diamBlue;
+                child.AddComponent("FX_MenuDiam");
+                FX_MenuDiam diam = child.GetComponent("FX_MenuDiam") as FX_MenuDiam;
                 diam.tip = 1;
-                prefix = CutName(parent.name, 5);
+                prefix = CutName(child.name, 5);
                 if (prefix == "diamL")
                 {
                     diam.tip = 1;
@@ -359,7 +359,7 @@ public class Utilites : MonoBehaviour
                     diam.tip = -1;
                 }
             }
-            Utilites.SetAnimDiam(parent);
+            Utilites.SetAnimDiam(child);
         }
     }
 
@@ -375,16 +375,10 @@ public class Utilites : MonoBehaviour
 
     public static void SetPosition(GameObject obj1, GameObject obj2, int tip)
     {
-        float x = obj2.transform.position.x;
-        float y = obj2.transform.position.y;
-        float z = obj2.transform.position.z;
-        obj1.transform.position = new Vector3(x, y, z);
+        obj1.transform.position = obj2.transform.position;
         if (tip == 1)
         {
-            float angleX = obj2.transform.eulerAngles.x;
-            float angleY = obj2.transform.eulerAngles.y;
-            float angleZ = obj2.transform.eulerAngles.z;
-            obj1.transform.localEulerAngles = new Vector3(angleX, angleY, angleZ);
+            obj1.transform.localEulerAngles = obj2.transform.eulerAngles;
         }
     }
 
@@ -572,9 +566,9 @@ public class Utilites : MonoBehaviour
     public static void EntityColor(GameObject obj, float r, float g, float b, float a)
     {
         MeshColor(obj, r, g, b, a);
-        foreach (Transform transform in obj.transform)
+        foreach (Transform childTr in obj.transform)
         {
-            GameObject child = transform.gameObject;
+            GameObject child = childTr.gameObject;
             MeshColor(child, r, g, b, a);
             EntityColor(child, r, g, b, a);
         }
@@ -585,20 +579,20 @@ public class Utilites : MonoBehaviour
     /// </summary>
     public static void EntityMatAlpha(GameObject obj, float alpha)
     {
-        Renderer component = obj.GetComponent<Renderer>();
-        if (component)
+        Renderer rend = obj.GetComponent<Renderer>();
+        if (rend)
         {
             obj.renderer.material.color = new Color(1f, 1f, 1f, alpha);
         }
-        foreach (Transform transform in obj.transform)
+        foreach (Transform childTr in obj.transform)
         {
-            GameObject gameObject = transform.gameObject;
-            component = gameObject.GetComponent<Renderer>();
-            if (component)
+            GameObject child = childTr.gameObject;
+            rend = child.GetComponent<Renderer>();
+            if (rend)
             {
-                gameObject.renderer.material.color = new Color(1f, 1f, 1f, alpha);
+                child.renderer.material.color = new Color(1f, 1f, 1f, alpha);
             }
-            EntityMatAlpha(gameObject, alpha);
+            EntityMatAlpha(child, alpha);
         }
     }
 
@@ -607,8 +601,7 @@ public class Utilites : MonoBehaviour
     /// </summary>
     public static void U_Text(GameObject textMesh, string text)
     {
-        SpriteTextMesh component = textMesh.GetComponent<SpriteTextMesh>();
-        component.Text = text;
+        textMesh.GetComponent<SpriteTextMesh>().Text = text;
     }
 
     /// <summary>
@@ -616,8 +609,7 @@ public class Utilites : MonoBehaviour
     /// </summary>
     public static void U_Text(GameObject textMesh, string text, Material mat)
     {
-        SpriteTextMesh component = textMesh.GetComponent<SpriteTextMesh>();
-        component.Text = text;
+        textMesh.GetComponent<SpriteTextMesh>().Text = text;
         textMesh.renderer.material = mat;
     }
 
