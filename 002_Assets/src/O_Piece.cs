@@ -162,14 +162,14 @@ public class O_Piece : MonoBehaviour {
 		O_Level.pieceBlastActivated=Time.time;
 		Destroy (gameObject);}
 	void FoundCell(){
-		bool down1=WhatCell(ix, iy+1);
-		bool down2=WhatCell(ix+1, iy+1);
-		bool down3=WhatCell(ix-1, iy+1);
+		bool freeBelow=WhatCell(ix, iy+1);
+		bool freeBelowRight=WhatCell(ix+1, iy+1);
+		bool freeBelowLeft=WhatCell(ix-1, iy+1);
 		if(O_Gameplay.itsEditor == 0)
 		if(permitMoving == 1)
 		if(Time.time-O_Level.pieceBlastActivated > 0.01)
 		{
-			if(down1)
+			if(freeBelow)
 			{
 				endOfMoving2=1;
 				O_Level.fieldDim2[ix, iy]=0;
@@ -181,7 +181,7 @@ public class O_Piece : MonoBehaviour {
 				if(endOfMoving2 == 1)
 				{
 					endOfMoving2=0;
-					if(down2)
+					if(freeBelowRight)
 					{   // right down
 						O_Level.fieldDim2[ix, iy]=0;
 						O_Level.fieldDim5[ix, iy]=0;
@@ -190,7 +190,7 @@ public class O_Piece : MonoBehaviour {
 						O_Level.fieldDim2[ix, iy]=tip;
 						endOfMoving2=1;}
 					else
-					{if(down3)
+					{if(freeBelowLeft)
 						{   // left down
 							O_Level.fieldDim2[ix, iy]=0;
 							O_Level.fieldDim5[ix, iy]=0;
@@ -204,17 +204,16 @@ public class O_Piece : MonoBehaviour {
 	}
 	public static bool WhatCell(int iix, int iiy)
 	{ // is the cell free to move into
-		bool temp=false;
-		int tipp=O_Level.fieldDim[iix, iiy];
+		bool isFree=false;
+		int cellTip=O_Level.fieldDim[iix, iiy];
 		if(O_Level.fieldDim2[iix, iiy] == 0)
 		{
-			if(tipp == 1){temp=true;}
-			if(tipp > 500 && tipp < 599){temp=true;}
+			if(cellTip == 1){isFree=true;}
+			if(cellTip > 500 && cellTip < 599){isFree=true;}
 		}
-		return temp;}
+		return isFree;}
 	void MoveDown(){
-		float speed=iy;
-		float moveSpeed=(speed/4.0f+4.0f)*globalSpeed;
+		float moveSpeed=(iy/4.0f+4.0f)*globalSpeed;
 		xD=-(ix-1);
 		x=Utilites.CurveValue3(x, xD, moveSpeed);
 		yD=-(iy-1);
@@ -326,8 +325,8 @@ public class O_Piece : MonoBehaviour {
 		}
 	}
 	
-	void ChangeTip(int tipp){ // from matryoshka to ...
-		tip=tipp;
+	void ChangeTip(int newTip){ // from matryoshka to ...
+		tip=newTip;
 		Destroy (gameObject);
 		Create.Piece(ix, iy, tip);
 		scaleD=0.2f;
@@ -353,8 +352,7 @@ public class O_Piece : MonoBehaviour {
 			O_Level.pieceBlastAmountSniper=0;
 			O_Level.pieceBlastTime=Time.time;
 		}
-			int sc=(int)O_Level.pieceBlastAmount;
-		switch(sc)
+		switch((int)O_Level.pieceBlastAmount)
 		{
 		case 0:case 1:case 2: Create.FlyScore(creator, 1); O_Gameplay.playerScoreTemp+=10; break;
 		case 3:case 4: Create.FlyScore(creator, 2); O_Gameplay.playerScoreTemp+=20; break;

@@ -56,21 +56,21 @@ public class O_FieldPlane : MonoBehaviour
 	
 	void O_Play()
 	{
-	int newTip;
+	int cellBelow;
 	//Next  
-	bool noAnyCell = false;
+	bool cellBelowOpen = false;
 	
 	switch (tip)
 	{
 	case 24: case 25: case 26: case 29: case 30:
 	case 3: case 4:
 	case 17:
-	newTip = O_Level.fieldDim[ix, iy + 1];
+	cellBelow = O_Level.fieldDim[ix, iy + 1];
 	
-	if(newTip == 1) noAnyCell = true;
-	if((newTip > 500) && (newTip < 600))  noAnyCell = true;
+	if(cellBelow == 1) cellBelowOpen = true;
+	if((cellBelow > 500) && (cellBelow < 600))  cellBelowOpen = true;
 	
-	if((noAnyCell) && (O_Level.fieldDim2[ix, iy + 1] == 0)) 
+	if((cellBelowOpen) && (O_Level.fieldDim2[ix, iy + 1] == 0)) 
 	{
 	whichPieceTip = SetRandomPieceTip();
 	
@@ -138,8 +138,8 @@ public class O_FieldPlane : MonoBehaviour
 	else
 	if((tip >300)&&(tip < 399))//3HP
 	{	
-	int newTip = (int)O_Level.SetTipBlocks(tip).y;
-	if(newTip == 1)		
+	int hitPoints = (int)O_Level.SetTipBlocks(tip).y;
+	if(hitPoints == 1)		
 	{
 	D_Block();
 	}
@@ -152,8 +152,8 @@ public class O_FieldPlane : MonoBehaviour
 	else
 	if((tip >200)&&(tip < 299))//2HP
 	{
-	int newTip = (int)O_Level.SetTipBlocks(tip).y;	
-	if(newTip == 1)
+	int hitPoints = (int)O_Level.SetTipBlocks(tip).y;	
+	if(hitPoints == 1)
 	{
 	D_Block();
 	}
@@ -390,26 +390,26 @@ public class O_FieldPlane : MonoBehaviour
 	void D_CurrentPiece(int ix, int iy)
 	{
 	GameObject gameObj;
-	string tips;
-	foreach (Transform level in O_Level.levelTransform)
+	string objName;
+	foreach (Transform item in O_Level.levelTransform)
 	{
 	//duplicat piece mesto
-	gameObj = level.gameObject;	
-	tips = gameObj.name;
+	gameObj = item.gameObject;	
+	objName = gameObj.name;
 	
-	if(tips == "piece")
+	if(objName == "piece")
 	{
-			O_Piece pieces = gameObj.GetComponent("O_Piece") as O_Piece;
-			if(ix == pieces.ix)
-			if(iy == pieces.iy)
+			O_Piece piece = gameObj.GetComponent("O_Piece") as O_Piece;
+			if(ix == piece.ix)
+			if(iy == piece.iy)
 			Destroy(gameObj);
 	}
 	
-	if(tips == "bonus")
+	if(objName == "bonus")
 	{
-			O_Bonus pieces = gameObj.GetComponent("O_Bonus") as O_Bonus;
-			if(ix == pieces.ix)
-			if(iy == pieces.iy)
+			O_Bonus bonus = gameObj.GetComponent("O_Bonus") as O_Bonus;
+			if(ix == bonus.ix)
+			if(iy == bonus.iy)
 			Destroy(gameObj);	
 	}
 	}

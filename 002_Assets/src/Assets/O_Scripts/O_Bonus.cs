@@ -106,9 +106,9 @@ public class O_Bonus : MonoBehaviour {
     }}
 
     private void FoundCell() {
-     bool ground    = O_Piece.WhatCell(ix,   iy+1);
-     bool phasedown = O_Piece.WhatCell(ix+1, iy+1);
-     bool platfdown = O_Piece.WhatCell(ix-1, iy+1);
+     bool freeBelow    = O_Piece.WhatCell(ix,   iy+1);
+     bool freeBelowRight = O_Piece.WhatCell(ix+1, iy+1);
+     bool freeBelowLeft = O_Piece.WhatCell(ix-1, iy+1);
 
      if(
    O_Gameplay.itsEditor == 0        &&
@@ -116,7 +116,7 @@ public class O_Bonus : MonoBehaviour {
      Time.time - O_Level.pieceBlastActivated > 0.2 &&
    Time.time - O_Level.bonusActivatedTime > 0.5
      ) {
-      if(ground == true) {
+      if(freeBelow == true) {
        endOfMoving2 = 1;
        O_Level.fieldDim2[ix,iy] = 0;                 //drop to source cell
        iy = iy + 1;                                      //move.;
@@ -124,13 +124,13 @@ public class O_Bonus : MonoBehaviour {
      } else {
        if(endOfMoving2 == 1) {
         endOfMoving2 = 0;
-        if(phasedown == true) {
+        if(freeBelowRight == true) {
          O_Level.fieldDim2[ix,iy] = 0;                 //drop to source cell
          iy = iy + 1; ix = ix + 1;                           //move.;
          O_Level.fieldDim2[ix, iy] = tip;                     //set to new
          endOfMoving2 = 1;
         } else {
-         if(platfdown == true) {
+         if(freeBelowLeft == true) {
           O_Level.fieldDim2[ix,iy] = 0;                 //drop to source cell
           iy = iy + 1; ix = ix - 1;                           //move.;
           O_Level.fieldDim2[ix, iy] = tip;                     //set to new
@@ -233,8 +233,7 @@ public class O_Bonus : MonoBehaviour {
 
       CheckToOther();
 
-     float x = goTransform.localPosition.x;
-     if(x > 9) {Destroy(gameObject);}
+     if(goTransform.localPosition.x > 9) {Destroy(gameObject);}
     }
 
     private void AnimPetard() {switch(tip) {
@@ -256,8 +255,7 @@ public class O_Bonus : MonoBehaviour {
 
       CheckToOther();
 
-     float x = goTransform.localPosition.x;
-     if(x < -28) {Destroy(gameObject);}
+     if(goTransform.localPosition.x < -28) {Destroy(gameObject);}
     }
 
     void MoveWeight() {
@@ -268,8 +266,7 @@ public class O_Bonus : MonoBehaviour {
 
       CheckToOther();
 
-     float y = goTransform.localPosition.y;
-     if(y < -14) {Destroy(gameObject);}
+     if(goTransform.localPosition.y < -14) {Destroy(gameObject);}
     }
 
     void MoveDaggerTrail() {
@@ -282,8 +279,7 @@ public class O_Bonus : MonoBehaviour {
 
       CheckToOther();
 
-     float y = goTransform.localPosition.y;
-     if(y < -14) {Destroy(gameObject);}
+     if(goTransform.localPosition.y < -14) {Destroy(gameObject);}
     }
 
     void ApplyDamage(int ntip) {
@@ -386,8 +382,7 @@ public class O_Bonus : MonoBehaviour {
       g    = item.gameObject;
       gn   = g.name;
 
-      float va = g.transform.localPosition.x;
-      d    = Mathf.Abs(ix-1) - Mathf.Abs(va);
+      d    = Mathf.Abs(ix-1) - Mathf.Abs(g.transform.localPosition.x);
       d    = Mathf.Abs(d);
 
       if(d < 0.02f) {
@@ -498,14 +493,14 @@ public class O_Bonus : MonoBehaviour {
 
     public static void Effect_MagicStick(int ix, int iy) {
            O_Audio.soundSource.PlayOneShot(O_Audio.Dev04_EN);
-    int   fo = O_Level.fieldDim2[ix, iy];
+    int   clickedTip = O_Level.fieldDim2[ix, iy];
     GameObject   g;  string gn;
 
     foreach (Transform item in O_Level.levelTransform) {
            g  = item.gameObject; gn = g.name;
 
            if(gn == "piece") {O_Piece p = (O_Piece) g.GetComponent("O_Piece");
-            if(fo == p.tip)  {g.SendMessage("ApplyDamage", 1001);}
+            if(clickedTip == p.tip)  {g.SendMessage("ApplyDamage", 1001);}
            }
     }
 

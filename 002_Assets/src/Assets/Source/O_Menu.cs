@@ -410,8 +410,8 @@ public class O_Menu : MonoBehaviour {
 		print("O_Menu.Start | "+O_Gameplay.gameMode);
 	}
 	
-	GameObject SetMenuTable(string name,bool hide){GameObject ob = GameObject.Find("/_Menu/"+name);
-		ob.SetActiveRecursively(hide);
+	GameObject SetMenuTable(string name,bool active){GameObject ob = GameObject.Find("/_Menu/"+name);
+		ob.SetActiveRecursively(active);
 		return ob;
 	}
 

@@ -7,9 +7,9 @@ public class O_M_LevelResult : MonoBehaviour
     public const string bCloseName = "bClose";
     public const string bRelaxName = "bRelax";
 
-    public static int level = 0;
-    private float levelTime = 0;
-    private float tempFloat;
+    public static int step = 0;
+    private float stepTime = 0;
+    private float countedValue;
     private float tempFloatD;
     public GameObject bClose;
     public GameObject bRelax;
@@ -64,9 +64,9 @@ public class O_M_LevelResult : MonoBehaviour
         switch (name)
         {
             case bCloseName:
-                if (level < 20)
+                if (step < 20)
                 {
-                    level = 20;
+                    step = 20;
                 }
                 else
                 {
@@ -106,10 +106,10 @@ public class O_M_LevelResult : MonoBehaviour
 
     private void O_Steps()
     {
-        switch (level)
+        switch (step)
         {
             case 0:
-                level = 1;
+                step = 1;
                 break;
             case 1:
                 O_StepVar2(textTopCollapse, topCollapse);
@@ -142,7 +142,7 @@ public class O_M_LevelResult : MonoBehaviour
                 O_StepVar(textTotalScore, totalScore);
                 break;
             case 11:
-                level = 20;
+                step = 20;
                 break;
             case 20:
                 Utilites.U_Text(textTopCollapse, string.Empty + topCollapse);
@@ -155,32 +155,32 @@ public class O_M_LevelResult : MonoBehaviour
                 Utilites.U_Text(textTotalCoins, string.Empty + totalCoins);
                 Utilites.U_Text(textLevelScore, string.Empty + levelScore);
                 Utilites.U_Text(textTotalScore, string.Empty + (int)totalScore);
-                level = 21;
+                step = 21;
                 break;
         }
     }
 
     private void O_StepVar2(GameObject textObject, float destination)
     {
-        if (Time.time - levelTime > 0.2f)
+        if (Time.time - stepTime > 0.2f)
         {
-            levelTime = Time.time;
+            stepTime = Time.time;
             O_Audio.soundSource.PlayOneShot(O_Audio.Dev05_P);
             Create.Sparks(textObject, 10);
-            level++;
+            step++;
             Utilites.U_Text(textObject, string.Empty + Mathf.Floor(destination));
         }
     }
 
     private void O_StepVarTime2(GameObject textObject, float destination)
     {
-        if (Time.time - levelTime > 0.2f)
+        if (Time.time - stepTime > 0.2f)
         {
-            levelTime = Time.time;
+            stepTime = Time.time;
             string timeSpentText = TimeToHumanTime(destination);
             O_Audio.soundSource.PlayOneShot(O_Audio.Dev05_P);
             Create.Sparks(textObject, 10);
-            level++;
+            step++;
             Utilites.U_Text(textObject, timeSpentText);
         }
     }
@@ -199,56 +199,54 @@ public class O_M_LevelResult : MonoBehaviour
         {
             sString = "0" + sString;
         }
-        string mAndS = mString + ":" + sString;
-        return mAndS;
+        return mString + ":" + sString;
     }
 
     private void O_StepVar(GameObject textObject, float destination)
     {
-        if (Time.time - levelTime > 0.07f)
+        if (Time.time - stepTime > 0.07f)
         {
-            levelTime = Time.time;
-            float incPerSec = destination / 10f;
-            if (incPerSec < 1f)
+            stepTime = Time.time;
+            float increment = destination / 10f;
+            if (increment < 1f)
             {
-                incPerSec = 1f;
+                increment = 1f;
             }
-            tempFloat = tempFloat + incPerSec;
-            if (tempFloat > destination)
+            countedValue = countedValue + increment;
+            if (countedValue > destination)
             {
-                tempFloat = destination;
+                countedValue = destination;
             }
-            int inside = (int)Mathf.Floor(tempFloat);
-            string inside03String = string.Empty + inside;
-            if (tempFloat == destination)
+            string countedText = string.Empty + (int)Mathf.Floor(countedValue);
+            if (countedValue == destination)
             {
                 O_Audio.soundSource.PlayOneShot(O_Audio.Dev05_EN);
                 Create.Sparks(textObject, 10);
-                tempFloat = 0;
-                level++;
+                countedValue = 0;
+                step++;
             }
             else
             {
                 O_Audio.soundSource.PlayOneShot(O_Audio.menu_MC);
             }
-            Utilites.U_Text(textObject, inside03String);
+            Utilites.U_Text(textObject, countedText);
         }
     }
 
     private void O_StepVarTime(GameObject textObject, float destination)
     {
-        float incPerSec = destination / 10f;
-        if (incPerSec < 1f)
+        float increment = destination / 10f;
+        if (increment < 1f)
         {
-            incPerSec = 1f;
+            increment = 1f;
         }
-        tempFloat = tempFloat + incPerSec;
-        if (tempFloat > destination)
+        countedValue = countedValue + increment;
+        if (countedValue > destination)
         {
-            tempFloat = destination;
+            countedValue = destination;
         }
-        float m = Mathf.Floor(tempFloat / 60f);
-        float s = Mathf.Floor(tempFloat - m * 60f);
+        float m = Mathf.Floor(countedValue / 60f);
+        float s = Mathf.Floor(countedValue - m * 60f);
         string mString = string.Empty + m;
         if (mString.Length == 1)
         {
@@ -260,12 +258,12 @@ public class O_M_LevelResult : MonoBehaviour
             sString = "0" + sString;
         }
         string mAndS = mString + ":" + sString;
-        if (tempFloat == destination)
+        if (countedValue == destination)
         {
             O_Audio.soundSource.PlayOneShot(O_Audio.Dev05_EN);
             Create.Sparks(textObject, 10);
-            tempFloat = 0f;
-            level++;
+            countedValue = 0f;
+            step++;
         }
         else
         {
@@ -287,7 +285,7 @@ public class O_M_LevelResult : MonoBehaviour
         totalCoins = 0f;
         levelScore = Mathf.Ceil(O_Gameplay.playerScore);
         totalScore = 0f;
-        level = 0;
+        step = 0;
         Utilites.U_Text(textTopCollapse, string.Empty);
         Utilites.U_Text(textPiecesDestroyed, string.Empty);
         Utilites.U_Text(textCellsDestroyed, string.Empty);
@@ -309,26 +307,25 @@ public class O_M_LevelResult : MonoBehaviour
         levelScore = Mathf.Ceil(O_Gameplay.playerScore) - levelScore;
         totalScore = Mathf.Ceil(O_Gameplay.playerScore);
         totalCoins = O_Gameplay.amountCouns;
-        int life;
-        int iconNumber = O_M_BG.episode;
-        switch (iconNumber)
+        int princessIndex;
+        switch (O_M_BG.episode)
         {
             case 1:
-                life = 1;
+                princessIndex = 1;
                 break;
             case 2:
-                life = 2;
+                princessIndex = 2;
                 break;
             case 3:
-                life = 3;
+                princessIndex = 3;
                 break;
             default:
-                life = 4;
+                princessIndex = 4;
                 break;
         }
         for (int iconLoop = 1; iconLoop <= 4; iconLoop++)
         {
-            if (iconLoop == life)
+            if (iconLoop == princessIndex)
             {
                 Utilites.HS_Diam(princess[iconLoop], true);
                 princess[iconLoop].GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 1f);
@@ -340,8 +337,7 @@ public class O_M_LevelResult : MonoBehaviour
         }
 
         string textSeasonString = string.Empty;
-        iconNumber = O_M_BG.episode;
-        switch (iconNumber)
+        switch (O_M_BG.episode)
         {
             case 1:
                 textSeasonString = (string)text.tips["seasonSPRING"];
@@ -362,20 +358,20 @@ public class O_M_LevelResult : MonoBehaviour
         Utilites.U_Text(textSeason, textSeasonString);
 
 
-        float levelFloat = 0f;
+        float episodeLevel = 0f;
         switch (O_Gameplay.gameMode)
         {
             case "Adventure":
-                levelFloat = O_Level.curLevel - (O_M_BG.episode - 1) * 15;
+                episodeLevel = O_Level.curLevel - (O_M_BG.episode - 1) * 15;
                 break;
             case "Arcade":
-                levelFloat = O_Level.curLevel - (O_M_BG.episode - 1) * 20;
+                episodeLevel = O_Level.curLevel - (O_M_BG.episode - 1) * 20;
                 break;
             case "TrophyWay":
-                levelFloat = O_Level.curLevel - (O_M_BG.episode - 1) * 20;
+                episodeLevel = O_Level.curLevel - (O_M_BG.episode - 1) * 20;
                 break;
         }
-        Utilites.U_Text(textLevel, (string)text.tips["textEpisode"] + O_M_BG.episode + "-" + levelFloat);
+        Utilites.U_Text(textLevel, (string)text.tips["textEpisode"] + O_M_BG.episode + "-" + episodeLevel);
     }
 
 
