@@ -44,9 +44,9 @@ public static GameObject bPrev;public static GameObject bNext;	public static Gam
 
 		for(int i=0;i<20;i++)
 		{
-			int s0 = i + 1 +(Player.trophywayCurrentEpisode-1)*20;
+			int levelN = i + 1 +(Player.trophywayCurrentEpisode-1)*20;
 		
-			if (Player.trophywayProgressLevels>= s0) UMenu.ButtonLight (bLevel[i]  ,0);
+			if (Player.trophywayProgressLevels>= levelN) UMenu.ButtonLight (bLevel[i]  ,0);
 		}
 		
 		
@@ -72,15 +72,15 @@ public static GameObject bPrev;public static GameObject bNext;	public static Gam
 			else Utilites.SetTextureCadr(bLevel[i],22);
 		}
 		//--------------------------
-		string s1=string.Empty;
+		string levelRange=string.Empty;
 		switch (Player.trophywayCurrentEpisode) {
-		case 1:s1="1-20";  break;
-		case 2:s1="21-40";  break;
-		case 3:s1="41-60";  break;
-		case 4:s1="61-80";  break;
-		case 5:s1="81-100";  break;
+		case 1:levelRange="1-20";  break;
+		case 2:levelRange="21-40";  break;
+		case 3:levelRange="41-60";  break;
+		case 4:levelRange="61-80";  break;
+		case 5:levelRange="81-100";  break;
 		}
-		Utilites.U_Text(textLevels   ,s1);
+		Utilites.U_Text(textLevels   ,levelRange);
 		
 		for(int i = 0;i<5;i++)
 		{
@@ -224,8 +224,7 @@ public static GameObject bPrev;public static GameObject bNext;	public static Gam
 		// levels
 		for(int i = 0;i<20;i++)
 		{
-			string s1 = "bLevel"+(i+1);
-			bLevel[i]    = UMenu.SetButton (gameObject  ,menuChildName ,s1);
+			bLevel[i]    = UMenu.SetButton (gameObject  ,menuChildName ,"bLevel"+(i+1));
 			Utilites.SetTextureCadr(bLevel[i],21);
 		}
 		

@@ -200,8 +200,8 @@ public class O_M_BG:MonoBehaviour{
 	void  Awake (){
 		// растянуть сетку бг по ширине экрана!
 		
-		GameObject sss = GameObject.Find("M_BG/M_Ramka");
-		sss.transform.localScale = new Vector3 (Ratio.getCurrentRatio() ,1 ,1);
+		GameObject ramka = GameObject.Find("M_BG/M_Ramka");
+		ramka.transform.localScale = new Vector3 (Ratio.getCurrentRatio() ,1 ,1);
 	}
 
 	void  Start (){

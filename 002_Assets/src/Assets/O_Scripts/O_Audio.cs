@@ -329,11 +329,9 @@ public class O_Audio : MonoBehaviour {
 	}
 	
 	AudioSource L_Music(string name,float volume){
-		AudioClip audioClip;
 		AudioSource audioSource=M_Camera.AddComponent<AudioSource>();
 
-		audioClip=Resources.Load("Audio/Music/"+name) as AudioClip;
-		audioSource.clip=audioClip;
+		audioSource.clip=Resources.Load("Audio/Music/"+name) as AudioClip;
 		audioSource.loop=true;
 		audioSource.volume=0;
 

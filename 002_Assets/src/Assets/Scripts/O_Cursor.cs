@@ -204,18 +204,18 @@ public class O_Cursor : MonoBehaviour
 		cur.transform.localEulerAngles = new Vector3(0,0,0);
 		
 		// Movie Texture
-		float totalFrames = 16f;
-		float VframesCount = 1f;
+		float columnCount = 16f;
+		float rowCount = 1f;
 		float animationSpeed = 18f;
 		
-		float columnIndex = Mathf.Floor(Time.time * animationSpeed);
-			columnIndex = columnIndex % (totalFrames * VframesCount);
+		float frame = Mathf.Floor(Time.time * animationSpeed);
+			frame = frame % (columnCount * rowCount);
 		
-		Vector2 size = new Vector2 (1f/totalFrames, 1f/VframesCount);
-		float rowI = Mathf.Floor(columnIndex%(totalFrames));
-		float rowH = Mathf.Floor(columnIndex/(totalFrames));
+		Vector2 size = new Vector2 (1f/columnCount, 1f/rowCount);
+		float column = Mathf.Floor(frame%(columnCount));
+		float row = Mathf.Floor(frame/(columnCount));
 		
-		Vector2 offset = new Vector2 (rowI*size.x, 1f - size.y - rowH*size.y);
+		Vector2 offset = new Vector2 (column*size.x, 1f - size.y - row*size.y);
 		cur.renderer.sharedMaterial.SetTextureOffset ("_MainTex", offset);
 		cur.renderer.sharedMaterial.SetTextureScale ("_MainTex", size);
 	}

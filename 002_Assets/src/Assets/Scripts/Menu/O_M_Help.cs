@@ -94,13 +94,13 @@ public class O_M_Help : MonoBehaviour {
 		}
 	}
 		
-	void RotateBonus(GameObject obj, float rot){
-		GameObject unit, tempObj;
+	void RotateBonus(GameObject page, float rot){
+		GameObject unit;
 		string s;
-		float temp = 0.52f*alphaPage2;
+		float bonusScale = 0.52f*alphaPage2;
 		
-		foreach(Transform children in obj.transform){
-			unit = children.gameObject;
+		foreach(Transform child in page.transform){
+			unit = child.gameObject;
 			s = unit.name;
 			if(Time.time - cadrTime > 0.04f){
 				cadrTime = Time.time;
@@ -134,7 +134,7 @@ public class O_M_Help : MonoBehaviour {
 			switch(s){
 			case "bon":
 			case "bop":
-				unit.transform.localScale = new Vector3(temp, temp, temp);
+				unit.transform.localScale = new Vector3(bonusScale, bonusScale, bonusScale);
 				break;
 			}
 		}
@@ -222,7 +222,7 @@ public class O_M_Help : MonoBehaviour {
 	
 	void C_HelpObjectBonus(int tip, GameObject parent){
 		float size = 0;
-		GameObject unit = null, obj = null;
+		GameObject unit = null;
 		string name = "bon";
 
 		switch(tip){

@@ -195,15 +195,13 @@ public class O_M_Loading : MonoBehaviour
 
     private void Awake()
     {
-        GameObject bcDll = GameObject.Find("M_Loading/M_Loading");
-        string configPath = PathUtils.GetPathConfig();
-        string configFullPath = configPath + "/Config.plist";
-        Hashtable dataCheck = new Hashtable();
+        string configFullPath = PathUtils.GetPathConfig() + "/Config.plist";
+        Hashtable configData = new Hashtable();
         bool isFullScreen;
         if (System.IO.File.Exists(configFullPath))
         {
-            PListSerializer.LoadPlistFromFile(configFullPath, dataCheck);
-            isFullScreen = (bool) dataCheck["FullScreen"];
+            PListSerializer.LoadPlistFromFile(configFullPath, configData);
+            isFullScreen = (bool) configData["FullScreen"];
         }
         else
         {
@@ -215,12 +213,12 @@ public class O_M_Loading : MonoBehaviour
                   Screen.currentResolution.height);
         CallNativeCode.ShowDashboard();
 
-        configFullPath = PathUtils.GetAppPath() + "/Settings.plist";
-        Hashtable dataCheckFA = new Hashtable();
-        if (System.IO.File.Exists(configFullPath))
+        string settingsPath = PathUtils.GetAppPath() + "/Settings.plist";
+        Hashtable settingsData = new Hashtable();
+        if (System.IO.File.Exists(settingsPath))
         {
-            PListSerializer.LoadPlistFromFile(configFullPath, dataCheckFA);
-            language = (string)dataCheckFA["Language"];
+            PListSerializer.LoadPlistFromFile(settingsPath, settingsData);
+            language = (string)settingsData["Language"];
         }
         else
         {

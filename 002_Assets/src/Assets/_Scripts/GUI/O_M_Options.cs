@@ -23,7 +23,7 @@ public class O_M_Options : MonoBehaviour
 	public Resolution[] resolutions;
 	public int resolutionIndexFalse;
 	public int resolutionIndexMax;
-	public static int ccc;
+	public static int cheatCodeStep;
 	private float testSoundTime;
 	private float bFullScreenTime;
 	private float bCustomCursorTime;
@@ -133,7 +133,7 @@ public class O_M_Options : MonoBehaviour
 		float currentX;
 		float currentY;
 		float currentZ;
-		string s = string.Empty;
+		string pressedName = string.Empty;
 		float limitX = limitXCrawler;
 		GameObject overObject = null;
 		//Mouse
@@ -142,9 +142,9 @@ public class O_M_Options : MonoBehaviour
 		}
 
 		if (overObject) {
-			s = overObject.name;
+			pressedName = overObject.name;
 		}
-		switch (s) {
+		switch (pressedName) {
 		case bSoundVolumeName:
 			currentX = O_Menu.cursor.transform.localPosition.x;
 			currentY = msoundVolume.transform.localPosition.y;
@@ -196,7 +196,7 @@ public class O_M_Options : MonoBehaviour
 		mmusicVolume.transform.localPosition = new Vector3(currentX, currentY, currentZ);
 		//rest
 		O_Options();
-		ccc = 0;
+		cheatCodeStep = 0;
 
 		textCheatMode.transform.localScale = new Vector3(0f, 0f, 0f);
 	}
@@ -244,39 +244,39 @@ public class O_M_Options : MonoBehaviour
 		case bCh01Name:
 		{
 			if (O_Menu.soundVolume < 0.1f && O_Menu.musicVolume < 0.1f && !O_Menu.showTips) {
-				ccc = 1;
+				cheatCodeStep = 1;
 			} else {
-				ccc = 0;
+				cheatCodeStep = 0;
 			}
 			O_Cursor.globalClickedObject = null;
 			break;
 		}
 		case bCh02Name:
 		{
-			if (ccc == 1) {
-				ccc = 2;
+			if (cheatCodeStep == 1) {
+				cheatCodeStep = 2;
 			} else {
-				ccc = 0;
+				cheatCodeStep = 0;
 			}
 			O_Cursor.globalClickedObject = null;
 			break;
 		}
 		case bCh03Name:
 		{
-			if (ccc == 2) {
-				ccc = 3;
+			if (cheatCodeStep == 2) {
+				cheatCodeStep = 3;
 			} else {
-				ccc = 0;
+				cheatCodeStep = 0;
 			}
 			O_Cursor.globalClickedObject = null;
 			break;
 		}
 		case bCh04Name:
 		{
-			if (ccc == 3) {
-				ccc = 4;
+			if (cheatCodeStep == 3) {
+				cheatCodeStep = 4;
 			} else {
-				ccc = 0;
+				cheatCodeStep = 0;
 			}
 			O_Cursor.globalClickedObject = null;
 			break;
