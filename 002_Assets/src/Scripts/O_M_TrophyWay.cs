@@ -63,24 +63,24 @@ public class O_M_TrophyWay : MonoBehaviour {
 
 	// Вписываем статус трофея(и проверяем готовность перехода)
 	public static void O_TrophyWay() {
-		float c	= 1f;
-		float cs  = 1f;
-		float t = 0f;
+		float grey	= 1f;
+		float hintScale  = 1f;
+		float foundCount = 0f;
 	
 		for ( int i=0 ; i<8 ; i++ ) {
 			if ( Player.trophyFounded[i] == 1 ) {
 				Utilites.EntityColor(trophies[i], 1f,1f,1f, 1f);
-				cs = 0;
-				t++;
-				help[i].transform.localScale = new Vector3(cs,cs,cs);
+				hintScale = 0;
+				foundCount++;
+				help[i].transform.localScale = new Vector3(hintScale,hintScale,hintScale);
 			} else {
-				cs = 1; c = 0.02f;
-				Utilites.EntityColor(trophies[i], c,c,c, 0.6f);
+				hintScale = 1; grey = 0.02f;
+				Utilites.EntityColor(trophies[i], grey,grey,grey, 0.6f);
 			}
-			splinters[i].transform.localScale = new Vector3(cs,cs,cs);
+			splinters[i].transform.localScale = new Vector3(hintScale,hintScale,hintScale);
 		}
 		
-		if ( t == 8 )
+		if ( foundCount == 8 )
 			playPermit = true;
 		else
 			playPermit = false;

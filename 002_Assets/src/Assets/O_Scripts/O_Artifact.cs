@@ -25,31 +25,31 @@ public class O_Artifact : MonoBehaviour {
     break;}}
 
     private void C_Fly() {
-     GameObject go = null;
+     GameObject target = null;
 
-     GameObject temp = (GameObject) Instantiate(gameObject);
-     Destroy(temp.GetComponent("O_Artifact"));
+     GameObject flyingCopy = (GameObject) Instantiate(gameObject);
+     Destroy(flyingCopy.GetComponent("O_Artifact"));
 
      O_Level.artifactHave = false;
 
      switch(tip) {
-      case 701: go = O_M_Console.bMagic1;
+      case 701: target = O_M_Console.bMagic1;
           O_Level.artifactHave = true; break;
-      case 702: go = O_M_Console.bMagic2;
+      case 702: target = O_M_Console.bMagic2;
           O_Level.artifactHave = true; break;
-      case 703: go = O_M_Console.bMagic3;
+      case 703: target = O_M_Console.bMagic3;
           O_Level.artifactHave = true; break;
-      case 704: go = O_M_Console.bMagic4;
+      case 704: target = O_M_Console.bMagic4;
           O_Level.artifactHave = true; break;
       case 705: case 706: case 707: case 708: case 709: case 710:
-          go = O_M_Console.mirror; break;
-      case 711: go = O_M_Console.mirror; break;
+          target = O_M_Console.mirror; break;
+      case 711: target = O_M_Console.mirror; break;
      }
 
      switch(tip) {case 711: Create.Butterfly_Artifact(gameObject); break;
-      default: Create.FlyOb2(gameObject, temp, go, tip); break;}
+      default: Create.FlyOb2(gameObject, flyingCopy, target, tip); break;}
 
-     Destroy(temp);
+     Destroy(flyingCopy);
     }
 
     private void Start() {

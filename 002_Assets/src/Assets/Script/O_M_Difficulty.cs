@@ -23,13 +23,13 @@ public class O_M_Difficulty: MonoBehaviour {
 	}
 	
 	public static void HS_Markers() {								//High score markers
-		float scale1 = 1.0f, scale2 = 1.0f;
+		float relaxScale = 1.0f, actionScale = 1.0f;
 		switch (Player.adventureDifficulty) {
-			case 1: scale1 = 1.0f; scale2 = 0.0f; break;
-			case 2: scale1 = 0.0f; scale2 = 1.0f; break;
+			case 1: relaxScale = 1.0f; actionScale = 0.0f; break;
+			case 2: relaxScale = 0.0f; actionScale = 1.0f; break;
 		}
-		diamRelax.transform.localScale	= new Vector3(scale1, scale1, scale1);
-		diamAction.transform.localScale	= new Vector3(scale2, scale2, scale2);
+		diamRelax.transform.localScale	= new Vector3(relaxScale, relaxScale, relaxScale);
+		diamAction.transform.localScale	= new Vector3(actionScale, actionScale, actionScale);
 	}
 	
 	void O_Clicked(string name) {	

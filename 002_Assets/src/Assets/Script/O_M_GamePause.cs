@@ -51,12 +51,12 @@ public class O_M_GamePause: MonoBehaviour {
 	
 	void O_ClickedCrawler() {
 		float tempValue, tempY, tempZ;
-		string temp = string.Empty;
+		string pressedName = string.Empty;
 		float limX = O_M_Options.limitXCrawler;
 		GameObject picked = null;
 		if (Input.GetMouseButton(0)) picked = O_Cursor.globalPicketObject;
-		if (picked) temp = picked.name;
-		switch (temp){
+		if (picked) pressedName = picked.name;
+		switch (pressedName){
 			case bSoundVolumeName:
 				tempValue = O_Menu.cursor.transform.localPosition.x;
 				tempY = msoundVolume.transform.localPosition.y;

@@ -28,15 +28,15 @@ public class Delete : MonoBehaviour {
 
 	public static void LevelChild (GameObject obj) {
 		GameObject objChild;
-				string objTipChild;
+				string childName;
 				
 				foreach(Transform child in obj.transform)
 				{
 					objChild = child.gameObject;
-					objTipChild = objChild.gameObject.name;
-					if(objTipChild == "piece")
+					childName = objChild.gameObject.name;
+					if(childName == "piece")
 						Destroy(objChild);
-					if(objTipChild == "fieldPlane")
+					if(childName == "fieldPlane")
 						FieldPlane(objChild);
 				}
 	}

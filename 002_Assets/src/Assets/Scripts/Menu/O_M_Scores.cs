@@ -44,21 +44,21 @@ public class O_M_Scores : MonoBehaviour
 
     public static void DimTransformation()
     {
-        int maxScore_2 = 0;
-        string gameMode_2 = string.Empty;
-        string player_2 = string.Empty;
+        int swapScore = 0;
+        string swapMode = string.Empty;
+        string swapPlayer = string.Empty;
         for (int n2 = 1; n2 <= 10; n2++) {
             for (int n = 1; n <= 10 - n2; n++) {
                 if (maxScore[n] < maxScore[n + 1]) {
-                    maxScore_2 = maxScore[n];
-                    gameMode_2 = gameMode[n];
-                    player_2 = player[n];
+                    swapScore = maxScore[n];
+                    swapMode = gameMode[n];
+                    swapPlayer = player[n];
                     maxScore[n] = maxScore[n+1];
                     gameMode[n] = gameMode[n+1];
                     player[n] = player[n+1];
-                    maxScore[n+1] = maxScore_2;
-                    gameMode[n+1] = gameMode_2;
-                    player[n+1] = player_2;
+                    maxScore[n+1] = swapScore;
+                    gameMode[n+1] = swapMode;
+                    player[n+1] = swapPlayer;
                 }
             }
         }
@@ -70,26 +70,26 @@ public class O_M_Scores : MonoBehaviour
         string textTopScoresGameMode2 = (string)text.tips["textTopScoresGameMode2"];
         string textTopScoresGameMode3 = (string)text.tips["textTopScoresGameMode3"];
         string playerName = O_Menu.playerName[O_Menu.currentPlayer];
-        bool bool_1 = true, bool_2 = true, bool_3 = true;
+        bool arcadeNotListed = true, adventureNotListed = true, trophyWayNotListed = true;
 
         DimTransformation();
 
         for (int i = 1; i <= 10; i++) {
             if (playerName == player[i] && textTopScoresGameMode1 == gameMode[i]) {
-                bool_1 = false;
+                arcadeNotListed = false;
                 if (Player.arcadeScore > maxScore[i]) maxScore[i] = Player.arcadeScore;
             }
             if (playerName == player[i] && textTopScoresGameMode2 == gameMode[i]) {
-                bool_2 = false;
+                adventureNotListed = false;
                 if (Player.adventureScore > maxScore[i]) maxScore[i] = Player.adventureScore;
             }
             if (playerName == player[i] && textTopScoresGameMode3 == gameMode[i]) {
-                bool_3 = false;
+                trophyWayNotListed = false;
                 if (Player.trophywayScore > maxScore[i]) maxScore[i] = Player.trophywayScore;
             }
         }
 
-        if(Player.arcadeScore >= maxScore[10] && bool_1) {
+        if(Player.arcadeScore >= maxScore[10] && arcadeNotListed) {
             maxScore[10] = Player.arcadeScore;
             gameMode[10] = textTopScoresGameMode1;
             player[10] = O_Menu.playerName[O_Menu.currentPlayer];
@@ -97,7 +97,7 @@ public class O_M_Scores : MonoBehaviour
 
         DimTransformation();
 
-        if (Player.adventureScore >= maxScore[10] && bool_2) {
+        if (Player.adventureScore >= maxScore[10] && adventureNotListed) {
             maxScore[10] = Player.adventureScore;
             gameMode[10] = textTopScoresGameMode2;
             player[10] = O_Menu.playerName[O_Menu.currentPlayer];
@@ -105,7 +105,7 @@ public class O_M_Scores : MonoBehaviour
 
         DimTransformation();
 
-        if (Player.trophywayScore >= maxScore[10] && bool_3) {
+        if (Player.trophywayScore >= maxScore[10] && trophyWayNotListed) {
             maxScore[10] = Player.trophywayScore;
             gameMode[10] = textTopScoresGameMode3;
             player[10] = O_Menu.playerName[O_Menu.currentPlayer];
@@ -152,7 +152,7 @@ public class O_M_Scores : MonoBehaviour
             textMaxScore[i] = this.gameObject.transform.Find("textMaxScore" + i).gameObject;
         }
 
-        Awake111();
+        InitScores();
     }
 
     public static void S_Scores()
@@ -182,7 +182,7 @@ public class O_M_Scores : MonoBehaviour
         else S_Scores();
     }
 
-    void Awake111()
+    void InitScores()
     {
         for (int i = 1; i <= 10; i++)
         {
